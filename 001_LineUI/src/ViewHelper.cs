@@ -1,0 +1,305 @@
+using System;
+using System.Windows.Forms;
+using LineMeal;
+using LineAuto;
+
+namespace LineUI
+{
+    public class ViewHelper
+    {
+        /// <summary>
+        /// high and low are two level signals. Both set gives high, only high gives high marked
+        /// abnormal, only low gives middle, and neither gives low. All four combinations are
+        /// covered, so the result is never empty.
+        /// </summary>
+        public static string GetHighLow(bool high, bool low)
+        {
+            String strRet = string.Empty;
+            if (high)
+            {
+                if (low)
+                {
+                    strRet = "高";
+                }
+                else
+                {
+                    strRet = "高[异常]";
+                }
+            }
+            else if (!high && low)
+            {
+                strRet = "中";
+            }
+            else if (!low)
+            {
+                strRet = "低";
+            }
+            return strRet;
+        }
+
+        /// <summary>
+        /// Any status not listed returns an empty string. AddWater and WaterDrink both show the
+        /// same label, so the text alone cannot tell them apart.
+        /// </summary>
+        public static string GetTankStatus(TankStatus status)
+        {
+            String strRet = "";
+            switch (status)
+            {
+                case TankStatus.Null:
+                    strRet = "等待";
+                    break;
+
+                case TankStatus.AddWater:
+                    strRet = "加水";
+                    break;
+
+                case TankStatus.AddFeed:
+                    strRet = "加料";
+                    break;
+
+                case TankStatus.Mix:
+                    strRet = "混合";
+                    break;
+
+                case TankStatus.Push:
+                    strRet = "推料";
+                    break;
+
+                case TankStatus.OutFeed:
+                    strRet = "下料";
+                    break;
+
+                case TankStatus.OutWater:
+                    strRet = "排水";
+                    break;
+
+                case TankStatus.Stop:
+                    strRet = "停止";
+                    break;
+
+                case TankStatus.CleanWater:
+                    strRet = "洗罐";
+                    break;
+
+                case TankStatus.WaterDrink://加饮水
+                    strRet = "加水";
+                    break;
+
+                case TankStatus.OutDown://下料下水
+                    strRet = "下水";
+                    break;
+
+                case TankStatus.InWater://进清水
+                    strRet = "注水";
+                    break;
+                case TankStatus.FermentWaterInto://加发酵水
+                    strRet = "加发酵水";
+                    break;
+                case TankStatus.AddMedicine:
+                    strRet = "加药";
+                    break;
+                case TankStatus.PackMix://包装拌料中
+                    strRet = "预搅";
+                    break;
+                case TankStatus.GoBackWater://补回水
+                    strRet = "补回水";
+                    break;
+            }
+            return strRet;
+        }
+
+        /// <summary>
+        /// Any meal status not listed returns an empty string.
+        /// </summary>
+        public static string GetMealStatus(MealStatus status)
+        {
+            String strRet = "";
+            switch (status)
+            {
+                case MealStatus.Start:
+                    strRet = "开始";
+                    break;
+
+                case MealStatus.Wait:
+                    strRet = "等待";
+                    break;
+
+                case MealStatus.FeedMaterial:
+                    strRet = "喂料";
+                    break;
+
+                case MealStatus.Over:
+                    strRet = "结束";
+                    break;
+                case MealStatus.WaitWater:
+                    strRet = "等待喂水";
+                    break;
+                case MealStatus.FeedWater:
+                    strRet = "喂水";
+                    break;
+            }
+            return strRet;
+        }
+
+        /// <summary>
+        /// Any kind not listed returns an empty string.
+        /// </summary>
+        public static string GetAutoName(AutoKind kind)
+        {
+            String strRet = string.Empty;
+            switch (kind)
+            {
+                case AutoKind.MakeFerment:
+                    strRet = "制作发酵水";
+                    break;
+                case AutoKind.CleanOut:
+                    strRet = "清洗料口";
+                    break;
+                case AutoKind.TestRun:
+                    strRet = "饲喂清洗";
+                    break;
+            }
+
+            return strRet;
+        }
+
+        /// <summary>
+        /// Any step not listed returns an empty string. Push is shown as conveying here, unlike the
+        /// tank status label for Push.
+        /// </summary>
+        public static string GetAutoMakeFerment(MakeFermentStep step)
+        {
+            String strRet = string.Empty;
+            switch (step)
+            {
+                case MakeFermentStep.Start:
+                    strRet = "开始";
+                    break;
+                case MakeFermentStep.AddWater:
+                    strRet = "加水";
+                    break;
+                case MakeFermentStep.AddFeed:
+                    strRet = "加料";
+                    break;
+                case MakeFermentStep.Mix:
+                    strRet = "混合";
+                    break;
+                case MakeFermentStep.Push:
+                    strRet = "输送";
+                    break;
+                case MakeFermentStep.CleanWater:
+                    strRet = "洗罐";
+                    break;
+                case MakeFermentStep.CleanPipe:
+                    strRet = "洗管";
+                    break;
+                case MakeFermentStep.Over:
+                    strRet = "结束";
+                    break;
+            }
+
+            return strRet;
+        }
+
+        /// <summary>
+        /// Each step shows the label written beside it rather than one derived from its name. Any
+        /// step not listed returns an empty string.
+        /// </summary>
+        public static string GetAutoCleanOut(CleanOutStep step)
+        {
+            String strRet = string.Empty;
+            switch (step)
+            {
+                case CleanOutStep.AddWater:
+                    strRet = "开始";
+                    break;
+                case CleanOutStep.AToB:
+                    strRet = "加水";
+                    break;
+                case CleanOutStep.Washing:
+                    strRet = "下水";
+                    break;
+                case CleanOutStep.Over:
+                    strRet = "结束";
+                    break;
+            }
+
+            return strRet;
+        }
+
+        /// <summary>
+        /// Any step not listed returns an empty string.
+        /// </summary>
+        public static string GetAutoTest(TestStep step)
+        {
+            String strRet = string.Empty;
+
+            switch (step)
+            {
+                case TestStep.Start:
+                    strRet = "开始";
+                    break;
+                case TestStep.AddWater:
+                    strRet = "加水";
+                    break;
+                case TestStep.Mix:
+                    strRet = "混合";
+                    break;
+                case TestStep.Convey:
+                    strRet = "输送";
+                    break;
+                case TestStep.Rest:
+                    strRet = "休整";
+                    break;
+                case TestStep.Over:
+                    strRet = "结束";
+                    break;
+            }
+
+            return strRet;
+        }
+
+        /// <summary>
+        /// OutStyle.NULL has a visible label instead of an empty string. Only values not listed
+        /// return empty.
+        /// </summary>
+        public static string GetOutStyle(OutStyle style)
+        {
+            String strRet = "";
+            switch (style)
+            {
+                case OutStyle.NULL:
+                    strRet = "洗罐";
+                    break;
+                case OutStyle.Water:
+                    strRet = "水推";
+                    break;
+                case OutStyle.Feed:
+                    strRet = "料推";
+                    break;
+                case OutStyle.GoBackWater:
+                    strRet = "回水推";
+                    break;
+
+            }
+            return strRet;
+        }
+
+        public static String AddrToText(ushort addr)
+        {
+            // Prints the high byte, then the low byte, each as at least two decimal digits. For
+            // example, 1029 = 4*256+5 gives "0405". A byte above 99 prints three digits, so the
+            // text is then longer than four characters.
+            return String.Format("{0:D2}{1:D2}",addr/256, addr%256);
+        }
+
+        public static ushort NumToAddr(int num)
+        {
+            // Inverse of AddrToText: the leading digits become the high byte and the last two the
+            // low byte. For example, 405 gives 4*256+5 = 1029. Inputs above 25599 overflow and are
+            // truncated by the ushort cast.
+            return (ushort)(num / 100 * 256 + num % 100);
+        }
+    }
+}
