@@ -1,4 +1,3 @@
-using LineData.Util;
 using Newtonsoft.Json;
 using SqlSugar;
 
