@@ -38,7 +38,7 @@ namespace LineUI
         }
 
         /// <summary>
-        /// Any status not listed returns an empty string. AddWater and WaterDrink both show the
+        /// Any status not listed returns an empty string. Water and WaterAdd both show the
         /// same label, so the text alone cannot tell them apart.
         /// </summary>
         public static string GetTankStatus(TankStatus status)
@@ -46,15 +46,15 @@ namespace LineUI
             String strRet = "";
             switch (status)
             {
-                case TankStatus.Null:
+                case TankStatus.Start:
                     strRet = "等待";
                     break;
 
-                case TankStatus.AddWater:
+                case TankStatus.Water:
                     strRet = "加水";
                     break;
 
-                case TankStatus.AddFeed:
+                case TankStatus.Charge:
                     strRet = "加料";
                     break;
 
@@ -66,11 +66,11 @@ namespace LineUI
                     strRet = "推料";
                     break;
 
-                case TankStatus.OutFeed:
+                case TankStatus.Out:
                     strRet = "下料";
                     break;
 
-                case TankStatus.OutWater:
+                case TankStatus.Drain:
                     strRet = "排水";
                     break;
 
@@ -78,31 +78,31 @@ namespace LineUI
                     strRet = "停止";
                     break;
 
-                case TankStatus.CleanWater:
+                case TankStatus.Clean:
                     strRet = "洗罐";
                     break;
 
-                case TankStatus.WaterDrink://加饮水
+                case TankStatus.WaterAdd://加饮水
                     strRet = "加水";
                     break;
 
-                case TankStatus.OutDown://下料下水
+                case TankStatus.WaterOut://下料下水
                     strRet = "下水";
                     break;
 
-                case TankStatus.InWater://进清水
+                case TankStatus.FillAscent://进清水
                     strRet = "注水";
                     break;
-                case TankStatus.FermentWaterInto://加发酵水
+                case TankStatus.Ferment://加发酵水
                     strRet = "加发酵水";
                     break;
-                case TankStatus.AddMedicine:
+                case TankStatus.Dosing:
                     strRet = "加药";
                     break;
-                case TankStatus.PackMix://包装拌料中
+                case TankStatus.PreStir://包装拌料中
                     strRet = "预搅";
                     break;
-                case TankStatus.GoBackWater://补回水
+                case TankStatus.SupplyAscent://补回水
                     strRet = "补回水";
                     break;
             }
@@ -125,17 +125,17 @@ namespace LineUI
                     strRet = "等待";
                     break;
 
-                case MealStatus.FeedMaterial:
+                case MealStatus.Feed:
                     strRet = "喂料";
                     break;
 
-                case MealStatus.Over:
+                case MealStatus.End:
                     strRet = "结束";
                     break;
                 case MealStatus.WaitWater:
                     strRet = "等待喂水";
                     break;
-                case MealStatus.FeedWater:
+                case MealStatus.Water:
                     strRet = "喂水";
                     break;
             }
@@ -156,7 +156,7 @@ namespace LineUI
                 case AutoKind.CleanOut:
                     strRet = "清洗料口";
                     break;
-                case AutoKind.TestRun:
+                case AutoKind.Test:
                     strRet = "饲喂清洗";
                     break;
             }
@@ -165,7 +165,7 @@ namespace LineUI
         }
 
         /// <summary>
-        /// Any step not listed returns an empty string. Push is shown as conveying here, unlike the
+        /// Any step not listed returns an empty string. Transport is shown as conveying here, unlike the
         /// tank status label for Push.
         /// </summary>
         public static string GetAutoMakeFerment(MakeFermentStep step)
@@ -176,25 +176,25 @@ namespace LineUI
                 case MakeFermentStep.Start:
                     strRet = "开始";
                     break;
-                case MakeFermentStep.AddWater:
+                case MakeFermentStep.Water:
                     strRet = "加水";
                     break;
-                case MakeFermentStep.AddFeed:
+                case MakeFermentStep.Charge:
                     strRet = "加料";
                     break;
                 case MakeFermentStep.Mix:
                     strRet = "混合";
                     break;
-                case MakeFermentStep.Push:
+                case MakeFermentStep.Transport:
                     strRet = "输送";
                     break;
-                case MakeFermentStep.CleanWater:
+                case MakeFermentStep.WashTank:
                     strRet = "洗罐";
                     break;
-                case MakeFermentStep.CleanPipe:
+                case MakeFermentStep.WashPipe:
                     strRet = "洗管";
                     break;
-                case MakeFermentStep.Over:
+                case MakeFermentStep.End:
                     strRet = "结束";
                     break;
             }
@@ -211,16 +211,16 @@ namespace LineUI
             String strRet = string.Empty;
             switch (step)
             {
-                case CleanOutStep.AddWater:
+                case CleanOutStep.Start:
                     strRet = "开始";
                     break;
-                case CleanOutStep.AToB:
+                case CleanOutStep.Water:
                     strRet = "加水";
                     break;
-                case CleanOutStep.Washing:
+                case CleanOutStep.Out:
                     strRet = "下水";
                     break;
-                case CleanOutStep.Over:
+                case CleanOutStep.End:
                     strRet = "结束";
                     break;
             }
@@ -240,19 +240,19 @@ namespace LineUI
                 case TestStep.Start:
                     strRet = "开始";
                     break;
-                case TestStep.AddWater:
+                case TestStep.Water:
                     strRet = "加水";
                     break;
                 case TestStep.Mix:
                     strRet = "混合";
                     break;
-                case TestStep.Convey:
+                case TestStep.Transport:
                     strRet = "输送";
                     break;
-                case TestStep.Rest:
+                case TestStep.Sleep:
                     strRet = "休整";
                     break;
-                case TestStep.Over:
+                case TestStep.End:
                     strRet = "结束";
                     break;
             }
@@ -261,7 +261,7 @@ namespace LineUI
         }
 
         /// <summary>
-        /// OutStyle.NULL has a visible label instead of an empty string. Only values not listed
+        /// OutStyle.Clean has a visible label instead of an empty string. Only values not listed
         /// return empty.
         /// </summary>
         public static string GetOutStyle(OutStyle style)
@@ -269,7 +269,7 @@ namespace LineUI
             String strRet = "";
             switch (style)
             {
-                case OutStyle.NULL:
+                case OutStyle.Clean:
                     strRet = "洗罐";
                     break;
                 case OutStyle.Water:
@@ -278,7 +278,7 @@ namespace LineUI
                 case OutStyle.Feed:
                     strRet = "料推";
                     break;
-                case OutStyle.GoBackWater:
+                case OutStyle.Ascent:
                     strRet = "回水推";
                     break;
 

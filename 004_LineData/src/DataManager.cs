@@ -41,7 +41,7 @@ namespace LineData
                 typeof(FeedModel), typeof(BranchModel), typeof(MealModel), typeof(MealBranchRelation),
                 typeof(OptModel), typeof(MealHistoryModel), typeof(LogModel), typeof(ForageModel),
                 typeof(AscentModel), typeof(FermentModel), typeof(DosingModel), typeof(PicklingModel), typeof(MealDataModel),
-                typeof(TankGroupModel), typeof(BranchGroupModel), typeof(TowerModel), typeof(TowerTankRelation), typeof(BranchSwitchModel), typeof(SampleModel), typeof(BranchSubModel));
+                typeof(TankGroupModel), typeof(BranchGroupModel), typeof(TowerModel), typeof(TowerTankRelation), typeof(BranchSwitchModel), typeof(SampleModel), typeof(BranchSubModel), typeof(HotModel), typeof(RinsingModel));
 
             if (!isExist)
             {

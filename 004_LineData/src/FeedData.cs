@@ -206,7 +206,9 @@ namespace LineData
             // go in.
             SqlSugarClient db = GetDb();
             db.Deleteable<LineData.Models.FeedModel>().Where(t => t.Group == group).ExecuteCommand();
-            db.Insertable(GetInitList()).ExecuteCommand();
+            var list = GetInitList();
+            list.ForEach(t => t.Group = group);
+            db.Insertable(list).ExecuteCommand();
         }
 
         /// <summary>

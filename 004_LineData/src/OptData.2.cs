@@ -392,17 +392,16 @@ public partial class OptData : DataBase
     public static readonly CtrlModel OptField = new() { Code = "OPT_FIELD", Name = "料口阀" };
 
     /// <summary>
-    /// Seeds settings. Each item is inserted only when no row with the same Group, OptType and
-    /// OptCode already exists, so running it again with the same list adds nothing. Existing rows
-    /// are never updated here.
+    /// Seeds settings. Each item is inserted only when no row with the same Group, OptType,
+    /// OptAction and OptCode already exists, so running it again with the same list adds nothing.
+    /// Existing rows are never updated here.
     /// </summary>
     public static void UpgradeList(List<OptModel> opts)
     {
         var db = GetDb();
 
-        // Every item costs one lookup, plus one insert if it is missing. Two items in opts with
-        // the same key are both inserted, because the lookup for the second runs after the first
-        // has been inserted. Only duplicates already in the table are detected.
+        // Every item costs one lookup, plus one insert if it is missing. A step's On and Off rows
+        // share Group, OptType and OptCode, so OptAction is part of the key.
         foreach (var item in opts)
         {
             // First() returns null when nothing matches. That null is the only signal used to
@@ -410,6 +409,7 @@ public partial class OptData : DataBase
             if (db.Queryable<OptModel>()
                 .Where(it => it.Group == item.Group)
                 .Where(it => it.OptType == item.OptType)
+                .Where(it => it.OptAction == item.OptAction)
                 .Where(it => it.OptCode == item.OptCode)
                 .First() == null)
             {

@@ -33,13 +33,13 @@ namespace LineData
         }
 
         /// <summary>
-        /// Deletes the unit and then sets RinsingId to 0 on tanks that point at this id. Only that
+        /// Deletes the unit and then sets PicklingId to 0 on tanks that point at this id. Only that
         /// one column is written.
         /// </summary>
         public static void ToDelete(int id) {
             var db = GetDb();
             db.Deleteable<PicklingModel>().Where(t => (t.Id == id)).ExecuteCommand();
-            db.Updateable<TankModel>(new TankModel { RinsingId = 0 }).Where(t => t.RinsingId == id).UpdateColumns(t => new { t.RinsingId }).ExecuteCommand();
+            db.Updateable<TankModel>(new TankModel { PicklingId = 0 }).Where(t => t.PicklingId == id).UpdateColumns(t => new { t.PicklingId }).ExecuteCommand();
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
 using LineData;
 using LineModel;
-using LineModel.Bus;
-using LineModel.ModBus;
 using LineSlave.Controls;
 using LineUI;
 using System;

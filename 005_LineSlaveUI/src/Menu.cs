@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using LineSlave.Helper;
 using LineUI;
-using LineSlave.Data;
 
 namespace LineSlave.UI
 {

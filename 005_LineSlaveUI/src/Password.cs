@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LineSlave.Helper;
 using LineUI;
 
 namespace LineSlave.UI
@@ -57,7 +56,7 @@ namespace LineSlave.UI
         {
             // This is read on every load, so a changed password applies to the next Password
             // instance shown.
-            this.mPwd = Data.ConfigData.GetOne("SETTING_PWD");
+            this.mPwd = LineData.ConfigData.GetOne("SETTING_PWD");
         }
     }
 }

@@ -10,7 +10,7 @@ namespace LineAuto.Strategy
         public MakeFermentStrategy(AutoContext context, AutoJob job)
             : base(context, job)
         {
-            Params = new MakeFermentParams();
+            Params = new LineMeal.MealParams();
         }
         /// <summary>
         /// 配料后回流不停止
@@ -552,7 +552,7 @@ namespace LineAuto.Strategy
         /// <summary>
         /// 做菌参数
         /// </summary>
-        public MakeFermentParams Params { get; set; }
+        public LineMeal.MealParams Params { get; set; }
         /// <summary>
         /// 总配液重量
         /// </summary>

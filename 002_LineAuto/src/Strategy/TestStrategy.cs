@@ -10,7 +10,7 @@ namespace LineAuto.Strategy
         public TestStrategy(AutoContext context, AutoJob job)
             : base(context, job)
         {
-            Params = new TestParams();
+            Params = new LineMeal.MealParams();
         }
 
         public override void End()
@@ -20,7 +20,7 @@ namespace LineAuto.Strategy
         /// <summary>
         /// 参数
         /// </summary>
-        public TestParams Params { get; set; }
+        public LineMeal.MealParams Params { get; set; }
         /// <summary>
         /// 跳过
         /// </summary>

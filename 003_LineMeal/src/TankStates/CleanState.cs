@@ -68,7 +68,7 @@ namespace LineMeal.TankStates
             FeedingPlan plan = Job.GetPlan();
             // Return-water step: runs only when WashAscent is enabled, otherwise it goes straight
             // to fresh water.
-            if (plan.Clean == CleanStyle.Nothing)
+            if (plan.Clean == CleanStyle.Ascent)
             {
                 if (Context.Params.WashAscent)
                 {
@@ -305,7 +305,7 @@ namespace LineMeal.TankStates
         {
             Job.GatherOpt("停止洗罐");
             Job.Speed = 0;
-            if (Job.GetPlan().Clean == CleanStyle.Nothing)
+            if (Job.GetPlan().Clean == CleanStyle.Ascent)
             {
                 Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
             }

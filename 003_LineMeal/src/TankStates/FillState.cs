@@ -1,6 +1,5 @@
 using LineData;
 using LineData.Models;
-using LineData.Net;
 
 namespace LineMeal.TankStates
 {
@@ -76,7 +75,7 @@ namespace LineMeal.TankStates
                 }
                 
 
-                this.Job.OptType = OptControlType.Executor;
+                this.Job.OptType = OptData.TYPE_START;
                 this.Context.OptProxy.Work(this.Job.TankIndex,-1);
                 this.Job.StartAscentAlarm();
             }
@@ -123,7 +122,7 @@ namespace LineMeal.TankStates
                 this.Job.OptGroup = OptGroup.FastFill.Code;
             }
             
-            this.Job.OptType = OptControlType.Stop;
+            this.Job.OptType = OptData.TYPE_STOP;
             this.Context.OptProxy.Work(this.Job.TankIndex,-1);
             this.IsStart = false;
             this.mIsSkip = false;

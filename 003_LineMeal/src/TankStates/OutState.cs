@@ -307,7 +307,7 @@ namespace LineMeal.TankStates
             //当前操作
             var p = fd.Outs[Job.OutIndex];
             var plan = Job.GetPlan();
-            if (p.Style == OutStyle.Feed || p.Style == OutStyle.Out)
+            if (p.Style == OutStyle.Feed || p.Style == OutStyle.Water)
             {
                 if (!IsStart)
                 {

@@ -122,7 +122,7 @@ namespace LineMeal.TankStates
             var advance = Job.GetAdvance();
             var p = advance.Push[Job.PushIndex];
             var plan = Job.GetPlan();
-            if (p.Style == PushStyle.Out || p.Style == PushStyle.Feed)
+            if (p.Style == PushStyle.Water || p.Style == PushStyle.Feed)
             {
                 if (!IsStart)
                 {

@@ -1,5 +1,4 @@
 using LineData.Models;
-using LineData.Device;
 
 
 namespace LineMeal.TankStates

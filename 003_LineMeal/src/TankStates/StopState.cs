@@ -1,6 +1,5 @@
 using LineData.Models;
 using LineData;
-using LineData.Device;
 
 namespace LineMeal.TankStates
 {

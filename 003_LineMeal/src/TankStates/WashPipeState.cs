@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using LineData.Models;
 using LineData;
-using LineData.Net;
-using LineData.Device;
 
 namespace LineMeal.TankStates
 {
@@ -100,7 +98,7 @@ namespace LineMeal.TankStates
                     Job.NextWeight = branch.WashPipeWeight * 1000 + Job.GetPotWeight();
                     Job.Speed = Context.Params.WaterSpeed;
                     Job.OptGroup = OptGroup.Water.Code;
-                    Job.OptType = OptControlType.Executor;
+                    Job.OptType = OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex, plan.BranchOrder[plan.WashPipeIndex]);
                     Job.StartAlarm();
                 }
@@ -136,7 +134,7 @@ namespace LineMeal.TankStates
                 // The push phase ends when the weight falls back to the pot weight.
                 Job.NextWeight = Job.GetPotWeight();
                 Job.OptGroup = OptGroup.Push.Code;
-                Job.OptType = OptControlType.Executor;
+                Job.OptType = OptData.TYPE_START;
                 Context.OptProxy.Work(Job.TankIndex,plan.BranchOrder[plan.WashPipeIndex]);
                 Job.StartAlarm();
             }
@@ -186,14 +184,14 @@ namespace LineMeal.TankStates
             {
                 Job.Speed = 0;
                 Job.OptGroup = OptGroup.Push.Code;
-                Job.OptType = OptControlType.Stop;
+                Job.OptType = OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.TankIndex, plan.BranchOrder[plan.WashPipeIndex]);
             }
             else
             {
                 Job.Speed = 0;
                 Job.OptGroup = OptGroup.Water.Code;
-                Job.OptType = OptControlType.Stop;
+                Job.OptType = OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.TankIndex, plan.BranchOrder[plan.WashPipeIndex]);
             }
             this.IsStart = false;

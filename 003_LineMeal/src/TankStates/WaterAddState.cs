@@ -1,5 +1,4 @@
 using LineData;
-using LineData.Net;
 using LineData.Models;
 
 namespace LineMeal.TankStates
@@ -35,7 +34,7 @@ namespace LineMeal.TankStates
                 Job.NextWeight = Job.GetAdvance().OutWaterWeight + Job.GetPotWeight();
                 Job.Speed = Context.Params.WaterSpeed;
                 Job.OptGroup = OptGroup.Water.Code;
-                Job.OptType = OptControlType.Executor;
+                Job.OptType = OptData.TYPE_START;
                 Context.OptProxy.Work(Job.TankIndex, -1);
                 Job.StartAlarm();
 
@@ -79,7 +78,7 @@ namespace LineMeal.TankStates
         {
             Job.Speed = 0;
             Job.OptGroup = OptGroup.Water.Code;
-            Job.OptType = OptControlType.Stop;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
         }

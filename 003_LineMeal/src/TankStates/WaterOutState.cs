@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using LineData.Models;
 using LineData;
-using LineData.Net;
 
 namespace LineMeal.TankStates
 {
@@ -72,7 +71,7 @@ namespace LineMeal.TankStates
             }
 
             Job.OptGroup = OptGroup.OutSwitch.Code;
-            Job.OptType = OptControlType.Stop;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             this.IsStart = false;
         }
@@ -179,7 +178,7 @@ namespace LineMeal.TankStates
                     Job.OptGroup = OptGroup.Out.Code;
                 }
                 
-                Job.OptType = OptControlType.Executor;
+                Job.OptType = OptData.TYPE_START;
                 Context.OptProxy.Work(Job.TankIndex, -1);
                 // The switch flag is used once and cleared after it picks this start's OptGroup.
                 this.mIsSwitch = false;
@@ -238,7 +237,7 @@ namespace LineMeal.TankStates
         {
             Job.Speed = 0;
             Job.OptGroup = OptGroup.Out.Code;
-            Job.OptType = OptControlType.Stop;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
             this.mIsSwitch = false; // 切换标记取消

@@ -1,5 +1,5 @@
 using LineData;
-using LineData.OptGroup;
+using static LineData.OptGroup;
 using LineMeal.Contract;
 using System;
 
@@ -212,7 +212,7 @@ namespace LineMeal.TankStates
                         {
                             Job.Speed = Context.Params.SupplySpeed;
                             Job.OptGroup = AscentWater.Code;
-                            Job.OptType = (int)OptTypeEnum.正常操作;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex);
                             Job.StartAscentAlarm();
                         }else if (IsReflux())
@@ -224,7 +224,7 @@ namespace LineMeal.TankStates
                             }
                             Job.Speed = Context.Params.BackSpeed;
                             Job.OptGroup = AscentReflux.Code;
-                            Job.OptType = (int)OptTypeEnum.正常操作;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex);
                         }
                         else
@@ -238,7 +238,7 @@ namespace LineMeal.TankStates
                             nextWeight();
                             Job.Speed = Context.Params.AscentSpeed;
                             Job.OptGroup = WaterAscent.Code;
-                            Job.OptType = (int)OptTypeEnum.正常操作;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex);
 
                             Job.StartAlarm();
@@ -399,7 +399,7 @@ namespace LineMeal.TankStates
                         nextWeight();
                         Job.Speed = Context.Params.WaterSpeed;
                         Job.OptGroup = WaterHot.Code;
-                        Job.OptType = (int)OptTypeEnum.正常操作;
+                        Job.OptType = OptData.TYPE_START;
                         Context.OptProxy.Work(Job.TankIndex);
 
                         Job.GatherOpt("开始加热水");
@@ -451,14 +451,14 @@ namespace LineMeal.TankStates
                         {
                             Job.Speed = Context.Params.WaterSpeed;
                             Job.OptGroup = DrawLoop.Code;
-                            Job.OptType = (int)OptTypeEnum.正常操作;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex);
                         }
                         else
                         {
                             Job.Speed = Context.Params.WaterSpeed;
                             Job.OptGroup = Water.Code;
-                            Job.OptType = (int)OptTypeEnum.正常操作;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex);
                         }
 
@@ -582,7 +582,7 @@ namespace LineMeal.TankStates
                 return;
             }
             Job.Speed = 0;
-            Job.OptType = (int)OptTypeEnum.结束正常操作;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex);
             IsStart = false;
             // A pause is not carried into the next start.

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using LineData;
+using LineData.Models;
+using LineHost;
+using LineMeal;
+using LineMeal.Contract;
+using Xunit;
+
+namespace Line.Tests
+{
+    /// <summary>
+    /// LineMeal's engine run by its own runner on the master stand-in's plant.
+    /// </summary>
+    public class MealTests
+    {
+        /// <summary>
+        /// Tank group No 1 with tanks No 1 and 2 (pot 50 kg), two branches of two pens of 5 heads aged 60 days
+        /// (1000 g/head/day), a meal of 2 a day at water:feed 3 starting in two minutes: 2500 g feed, 10 kg per pen.
+        /// </summary>
+        private static TankGroupModel setup(int waterLock, int stir, bool fed = true)
+        {
+            TestDb.Fresh();
+            ConfigData.UpdateValue(ConfigData.ALARM_WATER, 2);
+            int gid = TankGroupData.AddOne(new TankGroupModel { No = 1, IsMeal = true });
+            for (int i = 1; i <= 2; i++)
+            {
+                TankData.ToAdd(new TankModel { No = i, GroupId = gid, ScaleId = i, MaxWeight = 500, LastWeight = 50, WaterLock = waterLock });
+            }
+            int bgid = BranchGroupData.AddOne(new BranchGroupModel { No = 1, MainGroupId = gid });
+            var branches = new List<int>();
+            for (int i = 1; i <= 2; i++)
+            {
+                var branch = new BranchModel { No = i, GroupId = bgid, MainLen = 2, Birthday = BranchData.GetBirthday(60) };
+                branch.FieldList.Add(new FieldInfo { No = 1, Num = 5 });
+                branch.FieldList.Add(new FieldInfo { No = 2, Num = 5 });
+                branches.Add(BranchData.AddOne(branch));
+            }
+            int mealId = MealData.AddOne(new MealModel { TankGroupId = gid, StartTime = DateTime.Now.Hour * 60 + DateTime.Now.Minute + 2, Stir = stir, Scale = 3, DayCount = 2, Status = 1 });
+            if (fed)
+            {
+                MealData.UpdateBranchRelation(mealId, branches, new List<int> { 2, 2 }, new List<int> { 100, 100 });
+            }
+            LockManager.UpdateLocks();
+            return TankGroupData.GetList().Single();
+        }
+
+        private static void waitFor(Func<bool> condition, string what, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// The meal's start time has come.
+        /// </summary>
+        private static void startMeal(MealContext context)
+        {
+            waitFor(() => context.Status == MealStatus.Wait, "the meal to be planned");
+            context.CurrentMeal.StartTime = DateTime.Now.Hour * 60 + DateTime.Now.Minute;
+            MealData.SaveOne(context.CurrentMeal);
+            context.TargetTime = DateTime.Now.AddSeconds(-1);
+        }
+
+        private static List<MealHistoryModel> histories()
+        {
+            return MealHistoryData.GetByDate(DateTime.Today, DateTime.Today.AddDays(1));
+        }
+
+        [Fact]
+        public void MealFeedsBothTanksToTheEndAndResumesAfterARestart()
+        {
+            var group = setup(0, 0);
+            var plant = new Plant();
+            MealManager.Start(plant.OptFor, plant, plant);
+            var context = MealManager.Tasks[group.Id].Context;
+            startMeal(context);
+            Assert.Equal(2, context.JobList.Count(j => j.Plans.Count == 1));
+
+            // the host stops while tank 1 feeds its pens and starts again from the saved run
+            waitFor(() => context.JobList[0].Status == TankStatus.Out, "tank 1 to feed");
+            MealManager.Stop();
+            MealManager.Start(plant.OptFor, plant, plant);
+            var task = MealManager.Tasks[group.Id];
+            Assert.NotSame(context, task.Context);
+            Assert.Equal(TankStatus.Out, task.Context.JobList[0].Status);
+            Assert.True(task.Context.JobList[0].IsSuspend);
+            task.Resume();
+
+            waitFor(() => histories().Count == 1, "the history row");
+            waitFor(() => task.Context.Status == MealStatus.End, "the day to end");
+            MealManager.Stop();
+
+            var history = histories().Single();
+            Assert.Equal(2, history.BranchList.Count);
+            foreach (var field in history.BranchList.SelectMany(b => b.FieldList))
+            {
+                Assert.Equal(2500, field.FeedWeight);
+                Assert.Equal(10000, field.TotalWeight);
+                Assert.InRange(field.Weight, 9000, 11000);
+            }
+            var logs = LogData.GetPage(LogData.GROUP_RUN, 1, 1000).Select(t => t.Text).Reverse().ToList();
+            foreach (var no in new[] { 1, 2 })
+            {
+                var steps = logs.Where(t => t.StartsWith("[" + no + "]:开始") || t == "[" + no + "]:结束")
+                    .Select(t => t.Split(',')[0].Substring(4)).ToList();
+                steps = steps.Where((t, i) => i == 0 || steps[i - 1] != t).ToList();
+                Assert.Equal(new[] { "开始", "开始加水", "开始加发酵水", "开始加料", "开始加料清洗", "开始混合", "开始推料", "开始下料", "开始排水", "结束" }, steps);
+            }
+        }
+
+        /// <summary>
+        /// Records the operation groups the tanks start and stop.
+        /// </summary>
+        private class RecordOpt : IOpt
+        {
+            private readonly IOpt mOpt;
+            private readonly MealContext mContext;
+            public readonly List<string> Works;
+
+            public RecordOpt(IOpt opt, MealContext context, List<string> works)
+            {
+                mOpt = opt;
+                mContext = context;
+                Works = works;
+            }
+
+            public void Work(int tankIndex, int branchIndex = -1)
+            {
+                var job = mContext.JobList[tankIndex];
+                lock (Works)
+                {
+                    Works.Add(string.Format("{0}{1}{2}", job.OptType == OptData.TYPE_START ? "+" : "-", job.OptGroup, tankIndex));
+                }
+                mOpt.Work(tankIndex, branchIndex);
+            }
+
+            public bool Port(int tankNo, int fieldIndex) => mOpt.Port(tankNo, fieldIndex);
+            public void StartStir(int tankIndex, bool isTransport = false) => mOpt.StartStir(tankIndex, isTransport);
+            public void StopStir(int tankIndex) => mOpt.StopStir(tankIndex);
+            public bool IsStir(int tankIndex) => mOpt.IsStir(tankIndex);
+            public bool IsTestWater() => mOpt.IsTestWater();
+            public int AddFrequence() => mOpt.AddFrequence();
+        }
+
+        [Fact]
+        public void TanksSharingAWaterLockTakeTurns()
+        {
+            var group = setup(1, 0);
+            var plant = new Plant();
+            var works = new List<string>();
+            var task = new MealTask(group, c => new RecordOpt(plant.OptFor(c), c, works), plant, plant);
+            task.Start();
+            startMeal(task.Context);
+            waitFor(() => histories().Count == 1, "the history row");
+            task.Stop();
+
+            var water = works.Where(t => t.Contains(OptGroup.Water.Code + "0") || t.Contains(OptGroup.Water.Code + "1")).ToList();
+            Assert.Equal(new[] { "+WATER0", "-WATER0", "+WATER1", "-WATER1" }, water);
+        }
+
+        [Fact]
+        public void AlarmSuspendsTheTankAndResumeGoesOn()
+        {
+            var group = setup(0, 0);
+            var plant = new Plant { Rate = 0 };
+            var task = new MealTask(group, plant.OptFor, plant, plant);
+            task.Start();
+            startMeal(task.Context);
+            waitFor(() => task.Context.JobList.All(j => j.IsSuspend && j.IsWaterAlarm), "the water alarms");
+            Assert.All(task.Context.JobList, j => Assert.Equal(TankStatus.Water, j.Status));
+            Assert.Equal(2, LogData.GetPage(LogData.GROUP_ALARM, 1, 10).Count(t => t.From == LogData.ALARM_WATER));
+            Thread.Sleep(300);
+            Assert.Empty(histories());
+
+            plant.Rate = 10000;
+            task.Resume();
+            waitFor(() => histories().Count == 1, "the history row");
+            task.Stop();
+            Assert.All(histories().Single().BranchList.SelectMany(b => b.FieldList), f => Assert.InRange(f.Weight, 9000, 11000));
+        }
+
+        [Fact]
+        public void SkipEndsMixingOnlyOnTheTanksTurn()
+        {
+            var group = setup(0, 10);
+            var plant = new Plant();
+            var task = new MealTask(group, plant.OptFor, plant, plant);
+            task.Start();
+            startMeal(task.Context);
+            var jobs = task.Context.JobList;
+            waitFor(() => jobs.All(j => j.Status == TankStatus.Mix), "both tanks to mix");
+            Assert.False(task.Skip(1));
+            waitFor(() => task.Skip(0), "tank 1 to be able to skip");
+            waitFor(() => task.Skip(1), "tank 2 to be able to skip", 30);
+            waitFor(() => histories().Count == 1, "the history row", 30);
+            task.Stop();
+        }
+
+        [Fact]
+        public void MealWithoutFedBranchWeighsNothingAndGoesBackToStart()
+        {
+            var group = setup(0, 0, false);
+            var plant = new Plant();
+            var context = new MealTask(group, plant.OptFor, plant, plant).Context;
+            context.CurrentState.Handler();
+            Assert.Equal(MealStatus.Wait, context.Status);
+            Assert.Equal(0, context.TotalWeight);
+            Assert.All(context.JobList, j => Assert.Empty(j.BranchOrder));
+
+            context.TargetTime = DateTime.Now.AddSeconds(-1);
+            context.CurrentState.Handler();
+            Assert.Equal(MealStatus.Start, context.Status);
+        }
+    }
+}
