@@ -206,8 +206,8 @@ namespace LineMeal
                 // 每路一罐，按顺序轮流分给组内各罐（一路只有一个进度，且罐模式排水会排空本罐）
                 var job = JobList[TankGroupLine.TotalPlan % JobList.Count];
                 var tank = job.GetTank();
-                // 推料先充满主管：主管长度(m) × 单位水量(KG/m)
-                double pipe = branch.MainLen * Params.UnitWaterWeight * 1000;
+                // 推料先充满主管：主管长度(m) × 单位水量(KG/m)；循环模式不推料
+                double pipe = IsCycle() ? 0 : branch.MainLen * Params.UnitWaterWeight * 1000;
                 double added = branch.AttachData.AddedWeight * 1000;
                 // 超过一罐时按比例减少各栏
                 double room = tank.MaxWeight * 1000 - job.GetPotWeight() - added - pipe;

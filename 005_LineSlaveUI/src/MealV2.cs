@@ -64,6 +64,8 @@ namespace LineSlave.UI
                 MultiSelect = false,
                 Font = new Font("微软雅黑", 15F)
             };
+            grid.RowTemplate.DefaultCellStyle.Font = grid.Font;
+            grid.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
             page.Controls.Add(grid);
             page.Controls.Add(new Label
             {

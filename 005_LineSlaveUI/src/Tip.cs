@@ -32,6 +32,9 @@ namespace LineSlave.UI
                 BackgroundColor = Color.White,
                 Font = new Font("微软雅黑", 12F)
             };
+            vList.RowTemplate.DefaultCellStyle.Font = vList.Font;
+            vList.ColumnHeadersDefaultCellStyle.Font = vList.Font;
+            vList.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
             vList.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "CreateTime", HeaderText = "时间", Width = 200 });
             vList.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "Text", HeaderText = "内容", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill });
             Controls.Add(vList);

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -19,7 +18,10 @@ namespace LineHost
     /// </summary>
     public static class HostApi
     {
-        public const string VERSION = "LineHost";
+        /// <summary>
+        /// 主机版本（替身）
+        /// </summary>
+        public const string VERSION = "V1.0";
 
         private static HttpListener mListener;
         private static Plant mPlant;
@@ -35,11 +37,13 @@ namespace LineHost
         public static void Start(Plant plant, string url = null)
         {
             mPlant = plant;
+            mManual.Clear();
             mSilenced = LogData.GetCount(LogData.GROUP_ALARM);
             mListener = new HttpListener();
             mListener.Prefixes.Add(url ?? ConfigurationManager.AppSettings["ApiUrl"]);
             mListener.Start();
-            new Thread(listen) { IsBackground = true }.Start();
+            var listener = mListener;
+            new Thread(() => listen(listener)) { IsBackground = true }.Start();
         }
 
         public static void Stop()
@@ -47,13 +51,13 @@ namespace LineHost
             mListener.Close();
         }
 
-        private static void listen()
+        private static void listen(HttpListener listener)
         {
-            while (mListener.IsListening)
+            while (listener.IsListening)
             {
                 try
                 {
-                    var context = mListener.GetContext();
+                    var context = listener.GetContext();
                     ThreadPool.QueueUserWorkItem(t => handle(context));
                 }
                 catch (Exception)
@@ -74,11 +78,18 @@ namespace LineHost
                 context.Response.StatusCode = 500;
                 body = e.Message;
             }
-            var bytes = Encoding.UTF8.GetBytes(body);
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = bytes.Length;
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            try
+            {
+                var bytes = Encoding.UTF8.GetBytes(body);
+                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.ContentLength64 = bytes.Length;
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception)
+            {
+                // 请求方已断开，或监听器已应答（例如缺少 Content-Length 的 POST）
+            }
         }
 
         /// <summary>

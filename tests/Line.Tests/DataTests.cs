@@ -53,17 +53,17 @@ namespace Line.Tests
             TestDb.Fresh();
             var days = FeedData.GetList().Select(f => f.Day).ToList();
             Assert.Equal(days.OrderBy(d => d), days);
-            Assert.Equal(250, FeedData.GetWeigh(31));
+            Assert.Equal(3100, FeedData.GetWeigh(200));
 
             FeedData.Update(30, 999);
-            Assert.Equal(999, FeedData.GetWeigh(31));
+            Assert.Equal(999, FeedData.GetWeigh(30));
             FeedData.Default();
-            Assert.Equal(250, FeedData.GetWeigh(31));
+            Assert.Equal(250, FeedData.GetWeigh(30));
 
             FeedData.toAdd(30, 111, FeedData.GROUP_DELIVER);
             FeedData.Default(FeedData.GROUP_DELIVER);
             Assert.Equal(159, FeedData.GetList(FeedData.GROUP_DELIVER).Count);
-            Assert.Equal(250, FeedData.GetWeigh(31, FeedData.GROUP_DELIVER));
+            Assert.Equal(250, FeedData.GetWeigh(30, FeedData.GROUP_DELIVER));
             Assert.Equal(159, FeedData.GetList().Count);
         }
 

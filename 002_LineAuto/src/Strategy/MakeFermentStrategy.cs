@@ -118,9 +118,9 @@ namespace LineAuto.Strategy
                 else
                 {
                     // A high-concentration wash ends early once the scale drops to the tank's
-                    // Ascent.LastWeight (tonnes, times 1000), and then a normal Water fill
-                    // follows.
-                    bool isDown = Context.IsAscentDown(Job.Tank.No, Job.Tank.Ascent.LastWeight * 1000);
+                    // Ascent.LastWeight (tonnes, times 1000), or on a skip, and then a normal
+                    // Water fill follows.
+                    bool isDown = mIsSkip || Context.IsAscentDown(Job.Tank.No, Job.Tank.Ascent.LastWeight * 1000);
                     if (isDown || Context.IsUp(Job.Tank.No, Job.NextWeight))
                     {
                         // Stop() must run while Step still names the current step, because it

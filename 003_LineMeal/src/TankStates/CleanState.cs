@@ -3,7 +3,7 @@ using System;
 namespace LineMeal.TankStates
 {
     /// <summary>
-    /// Tank state for the cleaning stage; Handler steps plan.Clean from Nothing (return water) to
+    /// Tank state for the cleaning stage; Handler steps plan.Clean from Ascent (return water) to
     /// Water (fresh water) to Clean (rinse), then hands over via nextStep.
     /// </summary>
     public class CleanState : State
