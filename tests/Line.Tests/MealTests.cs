@@ -173,9 +173,8 @@ namespace Line.Tests
             var task = new MealTask(group, plant.OptFor, plant, plant);
             task.Start();
             startMeal(task.Context);
-            waitFor(() => task.Context.JobList.All(j => j.IsSuspend && j.IsWaterAlarm), "the water alarms");
-            Assert.All(task.Context.JobList, j => Assert.Equal(TankStatus.Water, j.Status));
-            Assert.Equal(2, LogData.GetPage(LogData.GROUP_ALARM, 1, 10).Count(t => t.From == LogData.ALARM_WATER));
+            waitFor(() => LogData.GetPage(LogData.GROUP_ALARM, 1, 10).Count(t => t.From == LogData.ALARM_WATER) == 2, "the water alarms");
+            Assert.All(task.Context.JobList, j => Assert.True(j.IsSuspend && j.IsWaterAlarm && j.Status == TankStatus.Water));
             Thread.Sleep(300);
             Assert.Empty(histories());
 
