@@ -180,9 +180,11 @@ namespace LineMeal
             TowerList = TowerData.GetList(new List<int> { TankGroupId });
             FeedWaterScale = Utils.CalcFeedWaterScale(CurrentMeal.Scale);
             InitValue();
+            // 罐任务在计划做完后才交给罐线程，否则线程会把尚无分路的任务直接结束
+            var jobs = new List<TankJob>();
             for (int i = 0; i < TankList.Count; i++)
             {
-                JobList.Add(new TankJob { TankIndex = i, Context = this });
+                jobs.Add(new TankJob { TankIndex = i, Context = this });
             }
             TankGroupLine.GroupId = TankGroupId;
             int many = ManyNum();
@@ -199,12 +201,12 @@ namespace LineMeal
                 // 单栏饲料(g) = 头数 × 日龄饲喂曲线(NORMAL) × 分路百分比 ÷ 日餐次 + 调整量；栏日龄缺省取分路日龄
                 var feeds = branch.FieldList.Select(f => f.Num == 0 ? 0 : Math.Max(0, f.Num * FeedData.GetWeigh(BranchData.GetDay(f.Stage, f.Birthday != 0 ? f.Birthday : branch.Birthday))
                     * branch.Percent / 100.0 / Math.Max(1, branch.DayCount) + f.GapWeight)).ToList();
-                if (!branch.IsMeal || JobList.Count == 0 || feeds.Sum() <= 0)
+                if (!branch.IsMeal || jobs.Count == 0 || feeds.Sum() <= 0)
                 {
                     continue;
                 }
                 // 每路一罐，按顺序轮流分给组内各罐（一路只有一个进度，且罐模式排水会排空本罐）
-                var job = JobList[TankGroupLine.TotalPlan % JobList.Count];
+                var job = jobs[TankGroupLine.TotalPlan % jobs.Count];
                 var tank = job.GetTank();
                 // 推料先充满主管：主管长度(m) × 单位水量(KG/m)；循环模式不推料
                 double pipe = IsCycle() ? 0 : branch.MainLen * Params.UnitWaterWeight * 1000;
@@ -280,6 +282,7 @@ namespace LineMeal
                 TotalWeight += plan.TotalWeight;
                 OutWaterWeight += advance.OutWaterWeight;
             }
+            JobList = jobs;
         }
 
         /// <summary>
