@@ -9,23 +9,13 @@ namespace LineSlave.Controls
     /// <summary>
     /// 分路卡片: branch No, its group, pens, heads and age.
     /// </summary>
-    public class BranchCard : UserControl
+    public class BranchCard : Card
     {
-        private Label vTitle;
         private Label vInfo;
 
-        public BranchCard()
+        public BranchCard() : base(new Size(600, 126), 12)
         {
-            BackColor = Color.Transparent;
-            BackgroundImage = Properties.Resources.mbg3;
-            BackgroundImageLayout = ImageLayout.Stretch;
-            Margin = new Padding(10);
-            Size = new Size(600, 126);
-            Font = new Font("微软雅黑", 15F);
-            ForeColor = Color.White;
-            vTitle = new Label { Location = new Point(15, 12), Size = new Size(570, 40), Font = new Font("微软雅黑", 18F) };
-            vInfo = new Label { Location = new Point(15, 66), Size = new Size(570, 40) };
-            Controls.AddRange(new Control[] { vTitle, vInfo });
+            vInfo = newLabel(66, 40);
         }
 
         public void UpdateView(BranchModel branch)

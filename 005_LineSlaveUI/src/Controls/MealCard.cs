@@ -9,32 +9,24 @@ namespace LineSlave.Controls
     /// <summary>
     /// 分餐卡片: one tank group's meal state and task; opens MealFunc and the group's MealPlan.
     /// </summary>
-    public class MealCard : UserControl
+    public class MealCard : Card
     {
-        private Label vTitle;
         private Label vStatus;
         private Label vTask;
         private Button vFunc;
         private Button vPlan;
         private int mGroupId;
 
-        public MealCard()
+        public MealCard() : base(new Size(300, 200), 15)
         {
-            BackColor = Color.Transparent;
-            BackgroundImage = Properties.Resources.mbg3;
-            BackgroundImageLayout = ImageLayout.Stretch;
-            Margin = new Padding(10);
-            Size = new Size(300, 200);
-            Font = new Font("微软雅黑", 15F);
-            ForeColor = Color.White;
-            vTitle = new Label { Location = new Point(15, 15), Size = new Size(270, 40), Font = new Font("微软雅黑", 18F) };
-            vStatus = new Label { Location = new Point(15, 60), Size = new Size(270, 36), ForeColor = Color.DeepSkyBlue };
-            vTask = new Label { Location = new Point(15, 96), Size = new Size(270, 36) };
+            vStatus = newLabel(60, 36);
+            vStatus.ForeColor = Color.DeepSkyBlue;
+            vTask = newLabel(96, 36);
             vFunc = newButton("功能", 15);
             vPlan = newButton("计划", 155);
             vFunc.Click += vFunc_Click;
             vPlan.Click += vPlan_Click;
-            Controls.AddRange(new Control[] { vTitle, vStatus, vTask, vFunc, vPlan });
+            Controls.AddRange(new Control[] { vFunc, vPlan });
         }
 
         private Button newButton(string text, int x)

@@ -10,28 +10,19 @@ namespace LineSlave.Controls
     /// <summary>
     /// 罐卡片: tank No, weight and the status of its job; a tap raises OpenFunc with the tank.
     /// </summary>
-    public class TankCard : UserControl
+    public class TankCard : Card
     {
-        private Label vTitle;
         private Label vWeight;
         private Label vStatus;
         private TankModel mTank;
 
         public event Action<TankModel> OpenFunc;
 
-        public TankCard()
+        public TankCard() : base(new Size(300, 200), 15)
         {
-            BackColor = Color.Transparent;
-            BackgroundImage = Properties.Resources.mbg3;
-            BackgroundImageLayout = ImageLayout.Stretch;
-            Margin = new Padding(10);
-            Size = new Size(300, 200);
-            Font = new Font("微软雅黑", 15F);
-            ForeColor = Color.White;
-            vTitle = new Label { Location = new Point(15, 15), Size = new Size(270, 40), Font = new Font("微软雅黑", 18F) };
-            vWeight = new Label { Location = new Point(15, 80), Size = new Size(270, 40) };
-            vStatus = new Label { Location = new Point(15, 140), Size = new Size(270, 40), ForeColor = Color.DeepSkyBlue };
-            Controls.AddRange(new Control[] { vTitle, vWeight, vStatus });
+            vWeight = newLabel(80, 40);
+            vStatus = newLabel(140, 40);
+            vStatus.ForeColor = Color.DeepSkyBlue;
             foreach (Control item in Controls)
             {
                 item.Click += card_Click;
