@@ -21,11 +21,6 @@ namespace LineAuto
         }
 
         /// <summary>
-        /// 作业类型
-        /// </summary>
-        public AutoKind Kind { get; set; }
-
-        /// <summary>
         /// 策略
         /// </summary>
         public IStrategy Strategy { get; set; }

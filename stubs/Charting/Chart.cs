@@ -1,4 +1,4 @@
-// Stand-in for System.Windows.Forms.DataVisualization.Charting (Mono's assembly is a skeleton whose Chart throws NotImplementedException): the members FeedV2 uses, drawing each series as a line.
+// Stand-in for System.Windows.Forms.DataVisualization.Charting (in Mono's assembly, Chart's BeginInit, the collections' Add and Points.AddXY throw NotImplementedException): the members FeedV2 uses, drawing each series as a line.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;

@@ -60,7 +60,7 @@ namespace LineHost
         {
             var kind = (AutoKind)Enum.Parse(typeof(AutoKind), args[1], true);
             int no = int.Parse(args[2]);
-            var job = new AutoJob { Kind = kind, Tank = TankData.GetList(0).First(t => t.No == no) };
+            var job = new AutoJob { Tank = TankData.GetList(0).First(t => t.No == no) };
             if (kind == AutoKind.MakeFerment)
             {
                 job.Strategy = new MakeFermentStrategy(Auto, job);

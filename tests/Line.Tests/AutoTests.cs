@@ -27,9 +27,9 @@ namespace Line.Tests
             return new Plant { Rate = 100000 };
         }
 
-        private static AutoJob start(Plant plant, AutoKind kind, Func<AutoJob, IStrategy> strategy)
+        private static AutoJob start(Plant plant, Func<AutoJob, IStrategy> strategy)
         {
-            var job = new AutoJob { Kind = kind, Tank = TankData.GetList(0)[0] };
+            var job = new AutoJob { Tank = TankData.GetList(0)[0] };
             job.Strategy = strategy(job);
             plant.Auto.Start(job);
             return job;
@@ -49,7 +49,7 @@ namespace Line.Tests
         public void MakeFermentFillsTheTankAndEmptiesItIntoTheFermentTank()
         {
             var plant = setup();
-            var job = start(plant, AutoKind.MakeFerment, j => new MakeFermentStrategy(plant.Auto, j) { TotalWeight = 100000, MixMinute = 0 });
+            var job = start(plant, j => new MakeFermentStrategy(plant.Auto, j) { TotalWeight = 100000, MixMinute = 0 });
             var strategy = (MakeFermentStrategy)job.Strategy;
 
             waitFor(() => strategy.Step == MakeFermentStep.Mix, "Mix");
@@ -67,7 +67,7 @@ namespace Line.Tests
         public void TestRunPassesEveryStepAndStopsOnStop()
         {
             var plant = setup();
-            var job = start(plant, AutoKind.Test, j => new TestStrategy(plant.Auto, j) { WaterWeight = 100000, MixMinute = 0, SleepSeconds = 0 });
+            var job = start(plant, j => new TestStrategy(plant.Auto, j) { WaterWeight = 100000, MixMinute = 0, SleepSeconds = 0 });
             var strategy = (TestStrategy)job.Strategy;
             var steps = new List<TestStep> { TestStep.Start };
             waitFor(() =>
@@ -95,7 +95,7 @@ namespace Line.Tests
         public void SkipEndsATimedStepEarly()
         {
             var plant = setup();
-            var job = start(plant, AutoKind.Test, j => new TestStrategy(plant.Auto, j) { WaterWeight = 100000, MixMinute = 10, SleepSeconds = 0 });
+            var job = start(plant, j => new TestStrategy(plant.Auto, j) { WaterWeight = 100000, MixMinute = 10, SleepSeconds = 0 });
             var strategy = (TestStrategy)job.Strategy;
             waitFor(() => strategy.Step == TestStep.Mix && strategy.IsStart, "Mix");
             plant.Auto.Skip(1);
@@ -106,7 +106,7 @@ namespace Line.Tests
             // the return-water fill is skippable too: the tank is then topped up with clean water
             plant = setup();
             plant.ImitateWeight(21, 1000000);
-            job = start(plant, AutoKind.MakeFerment, j => new MakeFermentStrategy(plant.Auto, j) { TotalWeight = 300000, IsAscent = true });
+            job = start(plant, j => new MakeFermentStrategy(plant.Auto, j) { TotalWeight = 300000, IsAscent = true });
             var ferment = (MakeFermentStrategy)job.Strategy;
             waitFor(() => ferment.Step == MakeFermentStep.Ascent && plant.GetWeight(1) > 100000, "Ascent");
             plant.Auto.Skip(1);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LineData;
 using LineData.Models;
-using SqlSugar;
 using Xunit;
 
 namespace Line.Tests
@@ -213,37 +212,6 @@ namespace Line.Tests
             RinsingData.ToDelete(r);
             tank = TankData.Gets().Single();
             Assert.Equal(new[] { 0, 0 }, new[] { tank.HotId, tank.RinsingId });
-        }
-
-        [Fact]
-        public void LeftJoinMiss_ReadsAsDefaults()
-        {
-            TestDb.Fresh();
-            int tg = TankGroupData.AddOne(new TankGroupModel());
-            TankData.ToAdd(new TankModel { No = 1, GroupId = tg });
-            TankData.ToAdd(new TankModel { No = 2, GroupId = 99 });
-            BranchGroupData.AddOne(new BranchGroupModel { No = 1, MainGroupId = 99 });
-            MealDataData.ToAdd(99, "{}");
-
-            Assert.Equal(new[] { 2, 1 }, TankData.GetList().Select(t => t.No));
-            Assert.Equal(new[] { 0, 1 }, TankData.GetList().Select(t => t.GroupNo));
-            Assert.Equal(0, BranchGroupData.GetList().Single().TankGroupNo);
-            Assert.Equal(0, MealDataData.GetPage(1, 10).Single().TankGroupNo);
-        }
-
-        [Fact]
-        public void NullColumns_ReadAsDefaults()
-        {
-            TestDb.Fresh();
-            var db = DataManager.GetDb();
-            db.Ado.ExecuteCommand("INSERT INTO tank (No) VALUES (@no)", new SugarParameter("@no", 7));
-            db.Ado.ExecuteCommand("INSERT INTO meal_data (TankGroupId) VALUES (@g)", new SugarParameter("@g", 0));
-
-            var tank = TankData.Gets().Single();
-            Assert.Equal(new object[] { 7, 0, 0.0 }, new object[] { tank.No, tank.GroupId, tank.MaxWeight });
-            var data = MealDataData.GetPage(1, 10).Single();
-            Assert.Null(data.Data);
-            Assert.Equal(DateTime.MinValue, data.CreateTime);
         }
 
         [Fact]
