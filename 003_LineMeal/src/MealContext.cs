@@ -211,15 +211,17 @@ namespace LineMeal
                 // 推料先充满主管：主管长度(m) × 单位水量(KG/m)；循环模式不推料
                 double pipe = IsCycle() ? 0 : branch.MainLen * Params.UnitWaterWeight * 1000;
                 double added = branch.AttachData.AddedWeight * 1000;
+                // 水推（分路水推状态）：罐中料液下完后洗罐，用洗罐水把主管中的料液推出，主管不另占罐量
+                bool waterPush = branch.PushStatus == 1 && pipe > 0;
                 // 超过一罐时按比例减少各栏
-                double room = tank.MaxWeight * 1000 - job.GetPotWeight() - added - pipe;
+                double room = tank.MaxWeight * 1000 - job.GetPotWeight() - added - (waterPush ? 0 : pipe);
                 if (tank.MaxWeight > 0 && feeds.Sum() * scale > room)
                 {
                     double factor = Math.Max(0, room) / (feeds.Sum() * scale);
                     feeds = feeds.Select(f => f * factor).ToList();
                 }
                 var plan = new FeedingPlan { OrderNum = TankGroupLine.TotalPlan, BranchGroupId = branch.GroupId, AddedTotalWeight = added };
-                plan.TotalWeight = feeds.Sum() * scale + pipe;
+                plan.TotalWeight = feeds.Sum() * scale + (waterPush ? 0 : pipe);
                 plan.FeedWeight = plan.TotalWeight / scale;
                 plan.WaterWeight = plan.TotalWeight - plan.FeedWeight;
                 plan.ChargeCleanWeight = Math.Min(tank.ChargeCleanMax > 0 ? Math.Min(tank.ChargeClean, tank.ChargeCleanMax) : tank.ChargeClean, plan.WaterWeight / 1000) * 1000;
@@ -244,7 +246,17 @@ namespace LineMeal
                 advance.WaterWeight = plan.WaterWeight;
                 advance.HotWeight = plan.HotWeight;
                 advance.FermentWeight = plan.FermentWeight;
-                advance.Push.Add(new PushAction { Style = PushStyle.Feed, PotLocation = pipe, PushWeight = pipe, FlyWeight = branch.SpeedData.PushFly * 1000 });
+                // 料液在里程 tail 处用完，其后先洗罐（洗罐水 = 推出主管料液的水量），再按水推里程（折算为水）推料、下料
+                double tail = waterPush ? plan.TotalWeight : double.MaxValue;
+                plan.CleanWeight = waterPush ? pipe / FeedWaterScale : 0;
+                advance.Push.Add(new PushAction { Style = PushStyle.Feed, PotLocation = Math.Min(pipe, tail), PushWeight = Math.Min(pipe, tail), FlyWeight = branch.SpeedData.PushFly * 1000 });
+                // 料液不够充满主管时，推料中洗罐（清洗冲洗），再用洗罐水推满主管（加水冲洗）
+                if (pipe > tail)
+                {
+                    plan.CleanStep = CleanScence.Push;
+                    advance.Push.Add(new PushAction { Style = PushStyle.Clean });
+                    advance.Push.Add(new PushAction { Style = PushStyle.Water, PotLocation = (pipe - tail) / FeedWaterScale, PushWeight = pipe - tail, FlyWeight = branch.SpeedData.WaterPushFly * 1000 });
+                }
                 // 下料里程从满罐起累计；多次饲喂时每轮各下一份
                 double location = pipe;
                 double water = 0;
@@ -267,8 +279,22 @@ namespace LineMeal
                 {
                     foreach (var fd in BranchFieldList[b * many + r].Where(t => t.TotalWeight > 0))
                     {
+                        double from = location;
                         location += fd.TotalWeight;
-                        fd.Outs.Add(new OutAction { Style = OutStyle.Feed, PotLocation = location, PushWeight = fd.TotalWeight, FlyWeight = branch.SpeedData.FeedFly * 1000 });
+                        if (from < tail)
+                        {
+                            fd.Outs.Add(new OutAction { Style = OutStyle.Feed, PotLocation = Math.Min(location, tail), PushWeight = Math.Min(location, tail) - from, FlyWeight = branch.SpeedData.FeedFly * 1000 });
+                        }
+                        // 料液用完后的栏由洗罐水推出：先洗罐（清洗出料），再水推出料（加水出料）
+                        if (location > tail)
+                        {
+                            if (plan.CleanStep == CleanScence.None)
+                            {
+                                plan.CleanStep = CleanScence.Out;
+                                fd.Outs.Add(new OutAction { Style = OutStyle.Clean });
+                            }
+                            fd.Outs.Add(new OutAction { Style = OutStyle.Water, PotLocation = (location - tail) / FeedWaterScale, PushWeight = location - Math.Max(from, tail), FlyWeight = branch.SpeedData.WaterFly * 1000 });
+                        }
                     }
                 }
                 advance.OutWaterWeight = water;

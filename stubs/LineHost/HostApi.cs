@@ -179,8 +179,9 @@ namespace LineHost
                 Meal = new
                 {
                     IsTestWater = tasks.Any(t => t.Context.OptProxy.IsTestWater()),
-                    HasFault = tasks.Any(t => t.IsSuspend || t.Context.JobList.Any(j => j.IsSuspend)),
-                    Tasks = tasks.ToDictionary(t => t.TankGroupId, t => new { t.IsMeal, t.IsSuspend }),
+                    HasFault = tasks.Any(isSuspend),
+                    // 报警暂停了罐也显示为暂停，分机点一次“继续”即恢复
+                    Tasks = tasks.ToDictionary(t => t.TankGroupId, t => new { t.IsMeal, IsSuspend = isSuspend(t) }),
                     Contexts = tasks.ToDictionary(t => t.TankGroupId, t => t.Context)
                 },
                 ErrorLight = new { IsOpen = LogData.GetCount(LogData.GROUP_ALARM) > mSilenced }
@@ -208,6 +209,14 @@ namespace LineHost
             return null;
         }
 
+        /// <summary>
+        /// 任务暂停或有罐报警暂停
+        /// </summary>
+        private static bool isSuspend(MealTask task)
+        {
+            return task.IsSuspend || task.Context.JobList.Any(j => j.IsSuspend);
+        }
+
         private static string mealSuspend(int tankGroupId)
         {
             MealTask task;
@@ -215,7 +224,7 @@ namespace LineHost
             {
                 return "分餐任务不存在";
             }
-            if (task.IsSuspend)
+            if (isSuspend(task))
             {
                 task.Resume();
             }

@@ -7,6 +7,7 @@ using LineData.Models;
 using LineHost;
 using LineMeal;
 using LineMeal.Contract;
+using LineSlave;
 using Xunit;
 
 namespace Line.Tests
@@ -20,7 +21,7 @@ namespace Line.Tests
         /// Tank group No 1 with tanks No 1 and 2 (pot 50 kg), two branches of two pens of 5 heads aged 60 days
         /// (1000 g/head/day), a meal of 2 a day at water:feed 3 starting in two minutes: 2500 g feed, 10 kg per pen.
         /// </summary>
-        private static TankGroupModel setup(int waterLock, int stir, bool fed = true)
+        private static TankGroupModel setup(int waterLock, int stir, bool fed = true, int pushStatus = 0)
         {
             TestDb.Fresh();
             ConfigData.UpdateValue(ConfigData.ALARM_WATER, 2);
@@ -33,7 +34,7 @@ namespace Line.Tests
             var branches = new List<int>();
             for (int i = 1; i <= 2; i++)
             {
-                var branch = new BranchModel { No = i, GroupId = bgid, MainLen = 2, Birthday = BranchData.GetBirthday(60) };
+                var branch = new BranchModel { No = i, GroupId = bgid, MainLen = 2, Birthday = BranchData.GetBirthday(60), PushStatus = pushStatus };
                 branch.FieldList.Add(new FieldInfo { No = 1, Num = 5 });
                 branch.FieldList.Add(new FieldInfo { No = 2, Num = 5 });
                 branches.Add(BranchData.AddOne(branch));
@@ -105,14 +106,46 @@ namespace Line.Tests
                 Assert.Equal(10000, field.TotalWeight);
                 Assert.InRange(field.Weight, 9000, 11000);
             }
-            var logs = LogData.GetPage(LogData.GROUP_RUN, 1, 1000).Select(t => t.Text).Reverse().ToList();
             foreach (var no in new[] { 1, 2 })
             {
-                var steps = logs.Where(t => t.StartsWith("[" + no + "]:开始") || t == "[" + no + "]:结束")
-                    .Select(t => t.Split(',')[0].Substring(4)).ToList();
-                steps = steps.Where((t, i) => i == 0 || steps[i - 1] != t).ToList();
-                Assert.Equal(new[] { "开始", "开始加水", "开始加发酵水", "开始加料", "开始加料清洗", "开始混合", "开始推料", "开始下料", "开始排水", "结束" }, steps);
+                Assert.Equal(new[] { "开始", "开始加水", "开始加发酵水", "开始加料", "开始加料清洗", "开始混合", "开始推料", "开始下料", "开始排水", "结束" }, steps(no));
             }
+        }
+
+        /// <summary>
+        /// The steps a tank's run log shows, each once in a row.
+        /// </summary>
+        private static List<string> steps(int no)
+        {
+            var logs = LogData.GetPage(LogData.GROUP_RUN, 1, 1000).Select(t => t.Text).Reverse().ToList();
+            var steps = logs.Where(t => t.StartsWith("[" + no + "]:开始") || t == "[" + no + "]:结束")
+                .Select(t => t.Split(',')[0].Substring(4)).ToList();
+            return steps.Where((t, i) => i == 0 || steps[i - 1] != t).ToList();
+        }
+
+        [Fact]
+        public void WaterPushWashesTheTankAndPushesThePipeWithTheWashWater()
+        {
+            var group = setup(0, 0, true, 1);
+            var plant = new Plant();
+            var task = new MealTask(group, plant.OptFor, plant, plant);
+            task.Start();
+            startMeal(task.Context);
+            waitFor(() => histories().Count == 1, "the history row");
+            task.Stop();
+
+            // the pipe's 3150 g of feed is pushed out with wash water: the last pen's out goes feed, wash, water
+            var plan = task.Context.JobList[0].Plans.Single();
+            Assert.Equal(20000, plan.TotalWeight, 6);
+            Assert.Equal(3150 / task.Context.FeedWaterScale, plan.CleanWeight, 6);
+            Assert.Equal(new[] { OutStyle.Feed, OutStyle.Clean, OutStyle.Water }, task.Context.BranchAdvanceList[0].FieldList[1].Outs.Select(o => o.Style).ToArray());
+            Assert.Equal(new[] { "开始", "开始加水", "开始加发酵水", "开始加料", "开始加料清洗", "开始混合", "开始推料", "开始下料", "开始洗罐", "开始下料", "开始排水", "结束" }, steps(1));
+            // the wash fills the tank to pot and CleanWeight, the water push empties it again
+            var washed = LogData.GetPage(LogData.GROUP_RUN, 1, 1000).Select(t => t.Text).Single(t => t.StartsWith("[1]:结束洗罐"));
+            Assert.InRange(double.Parse(washed.Split(':')[2].TrimEnd('K', 'G')) * 1000, 50000 + plan.CleanWeight - 1, 50000 + plan.CleanWeight + 500);
+            Assert.InRange(plant.GetWeight(1), 49500, 50000 + plan.CleanGap + 500);
+            // and the last pen gets its share, partly pushed with water
+            Assert.InRange(histories().Single().BranchList[0].FieldList[1].Weight, 9000, 11000);
         }
 
         /// <summary>
@@ -166,22 +199,28 @@ namespace Line.Tests
         }
 
         [Fact]
-        public void AlarmSuspendsTheTankAndResumeGoesOn()
+        public void AlarmSuspendsTheTankAndOneTapOnThePanelResumes()
         {
             var group = setup(0, 0);
             var plant = new Plant { Rate = 0 };
-            var task = new MealTask(group, plant.OptFor, plant, plant);
-            task.Start();
+            MealManager.Start(plant.OptFor, plant, plant);
+            LineApi.Url = TestDb.FreeUrl();
+            HostApi.Start(plant, LineApi.Url);
+            var task = MealManager.Tasks[group.Id];
             startMeal(task.Context);
             waitFor(() => LogData.GetPage(LogData.GROUP_ALARM, 1, 10).Count(t => t.From == LogData.ALARM_WATER) == 2, "the water alarms");
             Assert.All(task.Context.JobList, j => Assert.True(j.IsSuspend && j.IsWaterAlarm && j.Status == TankStatus.Water));
             Thread.Sleep(300);
             Assert.Empty(histories());
 
+            // the panel shows 继续, and one tap resumes the tanks
+            Assert.True(LineApi.GetState().Meal.Tasks[group.Id].IsSuspend);
             plant.Rate = 10000;
-            task.Resume();
+            Assert.True(string.IsNullOrEmpty(LineApi.MealSuspend(group.Id)));
+            Assert.False(LineApi.GetState().Meal.Tasks[group.Id].IsSuspend);
             waitFor(() => histories().Count == 1, "the history row");
-            task.Stop();
+            HostApi.Stop();
+            MealManager.Stop();
             Assert.All(histories().Single().BranchList.SelectMany(b => b.FieldList), f => Assert.InRange(f.Weight, 9000, 11000));
         }
 

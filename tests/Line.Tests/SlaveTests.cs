@@ -42,13 +42,9 @@ namespace Line.Tests
             mTank = TankData.GetList(gid).First();
             mBranch = BranchData.GetList().Single();
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             mPlant = new Plant();
             MealManager.Start(mPlant.OptFor, mPlant, mPlant);
-            LineApi.Url = string.Format("http://127.0.0.1:{0}/", port);
+            LineApi.Url = TestDb.FreeUrl();
             HostApi.Start(mPlant, LineApi.Url);
         }
 

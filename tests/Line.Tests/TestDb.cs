@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using LineData;
 using Xunit;
 
@@ -21,6 +23,18 @@ namespace Line.Tests
             DataManager.ConnectString = "Data Source = " + DataManager.Filename + "; Version=3;";
             DataManager.InitDatabase();
             return dir;
+        }
+
+        /// <summary>
+        /// A loopback address on a free port, for the master stand-in's HostApi.
+        /// </summary>
+        public static string FreeUrl()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return string.Format("http://127.0.0.1:{0}/", port);
         }
     }
 }

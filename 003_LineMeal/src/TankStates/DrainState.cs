@@ -76,8 +76,8 @@ namespace LineMeal.TankStates
                         }
                         else
                         {
-                            Job.CurrentState = new WaterState(Context, Job);
                             Job.PlanIndex++;
+                            Job.CurrentState = new WaterState(Context, Job);
                         }
                     }
                     // WorkIndex advances only on the WaterState, FillState and OutState paths.

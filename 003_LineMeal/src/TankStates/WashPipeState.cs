@@ -53,8 +53,8 @@ namespace LineMeal.TankStates
                     }
                     else
                     {
-                        Job.CurrentState = new WaterState(Context, Job);
                         Job.PlanIndex++;
+                        Job.CurrentState = new WaterState(Context, Job);
                         Job.WorkIndex++;
                     }
                     GroupLine group = Job.GetGroup();
