@@ -110,7 +110,7 @@ namespace LineSlave.UI
                                 // is the cell changed.
                                 if (string.IsNullOrEmpty(strerr))
                                 {
-                                    vFeed.Rows[vFeed.CurrentRow.Index].Cells[1].Value = weight.ToString();
+                                    vFeed.Rows[vFeed.CurrentRow.Index].Cells[1].Value = (int)weight;
                                 }
                                 else
                                 {

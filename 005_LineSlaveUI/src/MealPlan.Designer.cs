@@ -102,7 +102,6 @@ namespace LineSlave.UI
             this.vList.ReadOnly = true;
             this.vList.RowHeadersVisible = false;
             this.vList.RowTemplate.DefaultCellStyle.Font = new System.Drawing.Font("微软雅黑", 15F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.vList.RowTemplate.Height = 23;
             this.vList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.vList.Size = new System.Drawing.Size(798, 538);
             this.vList.TabIndex = 10;

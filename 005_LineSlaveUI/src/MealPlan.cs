@@ -22,6 +22,9 @@ namespace LineSlave.UI
             // Only the designer columns appear; they bind by DataPropertyName to MealPlanItem's
             // property names.
             vList.AutoGenerateColumns = false;
+            // Mono sizes neither the header nor the rows to their text, and draws no text in a band lower than a
+            // line of its font: rows with no template height take the 15 pt font's line and padding, the header too.
+            vList.ColumnHeadersHeight = vList.RowTemplate.Height;
         }
 
         private void vBack_Click(object sender, EventArgs e)
@@ -89,6 +92,8 @@ namespace LineSlave.UI
                 }
             }
             vList.DataSource = mList;
+            // Mono does not refit the AllCells columns to the rows the binding adds.
+            vList.AutoResizeColumns();
         }
 
         private void vList_SelectionChanged(object sender, EventArgs e)

@@ -112,10 +112,18 @@ namespace LineSlave.UI
 
         private void vExit_Click(object sender, EventArgs e)
         {
-
+            // Exit runs after the dialog's own loop has ended: under Mono, Exit from inside that loop ends only it and
+            // leaves Application.Run waiting.
+            bool exit = false;
             Choose s = new Choose();
             s.SetMessage("关闭系统？");
             s.OK += () =>
+            {
+                exit = true;
+                s.Close();
+            };
+            s.ShowDialog(); 
+            if (exit)
             {
                 try
                 {
@@ -124,8 +132,7 @@ namespace LineSlave.UI
                 catch (Exception)
                 {
                 }
-            };
-            s.ShowDialog(); 
+            }
         }
     }
 }
