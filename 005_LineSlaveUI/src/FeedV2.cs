@@ -16,6 +16,8 @@ namespace LineSlave.UI
         public FeedV2()
         {
             InitializeComponent();
+            // Mono does not grow the AutoSize header to its 15 pt text and then draws none: give it a row's height.
+            vFeed.ColumnHeadersHeight = vFeed.RowTemplate.Height;
 
             initView();
         }
