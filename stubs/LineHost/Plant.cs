@@ -1,10 +1,13 @@
 // 主机控制器的替身：模拟设备（称重随操作组变化、搅拌开关），实现 IDevice、INet 与各组的 IOpt。
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading;
 using LineData;
 using LineData.Models;
 using LineMeal;
 using LineMeal.Contract;
+using Newtonsoft.Json;
 
 namespace LineHost
 {
@@ -37,9 +40,14 @@ namespace LineHost
         protected readonly HashSet<int> Stirs = new HashSet<int>();
         protected readonly object Sync = new object();
         private DateTime mTime = DateTime.Now;
+        /// <summary>
+        /// 秤重量文件（line3.db 旁边），重启后各秤接着原来的重量
+        /// </summary>
+        private readonly string mFile = Path.Combine(Path.GetDirectoryName(DataManager.Filename), "scales.json");
+        private string mSaved;
 
         /// <summary>
-        /// 各罐、回水罐的秤从空罐重量开始
+        /// 各罐、回水罐的秤从空罐重量开始，有秤重量文件时用文件中的重量；重量变化时写入文件
         /// </summary>
         public Plant()
         {
@@ -51,6 +59,22 @@ namespace LineHost
                     Weights[tank.Ascent.ScaleId] = tank.Ascent.LastWeight * 1000;
                 }
             }
+            if (File.Exists(mFile))
+            {
+                foreach (var weight in JsonConvert.DeserializeObject<Dictionary<int, double>>(File.ReadAllText(mFile)))
+                {
+                    Weights[weight.Key] = weight.Value;
+                }
+            }
+            // 写文件较慢，不在 Sync 内进行，以免拖住读秤的引擎线程
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    Thread.Sleep(100);
+                    Save();
+                }
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>
@@ -79,6 +103,27 @@ namespace LineHost
                 double weight;
                 Weights.TryGetValue(flow.Key.Item1, out weight);
                 Weights[flow.Key.Item1] = Math.Max(0, weight + flow.Value * gap);
+            }
+        }
+
+        /// <summary>
+        /// 秤重量有变化时写入秤重量文件
+        /// </summary>
+        public void Save()
+        {
+            lock (mFile)
+            {
+                string text;
+                lock (Sync)
+                {
+                    Advance();
+                    text = JsonConvert.SerializeObject(Weights);
+                }
+                if (text != mSaved)
+                {
+                    File.WriteAllText(mFile, text);
+                    mSaved = text;
+                }
             }
         }
 
