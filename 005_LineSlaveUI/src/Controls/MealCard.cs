@@ -64,7 +64,7 @@ namespace LineSlave.Controls
             {
                 var plan = new MealPlan();
                 plan.SetContext(ApiManager.State.Meal.Contexts[mGroupId]);
-                plan.ShowDialog();
+                plan.ShowDialog(FindForm());
             }
             catch (Exception)
             {
