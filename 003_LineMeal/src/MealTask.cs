@@ -109,10 +109,6 @@ namespace LineMeal
             mRun = false;
             mThreads.ForEach(t => t.Join(5000));
             mThreads.Clear();
-            foreach (var job in Context.JobList)
-            {
-                job.CurrentState?.Stop();
-            }
             Context.Save();
         }
 
@@ -224,6 +220,9 @@ namespace LineMeal
                 }
                 Thread.Sleep(20);
             }
+            // 停止时由本线程即刻停止设备，不等分餐线程的延时（其间设备仍在出料）
+            var last = index < Context.JobList.Count ? Context.JobList[index] : null;
+            last?.CurrentState?.Stop();
         }
 
         /// <summary>
