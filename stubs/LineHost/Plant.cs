@@ -47,7 +47,7 @@ namespace LineHost
         private string mSaved;
 
         /// <summary>
-        /// 各罐、回水罐的秤从空罐重量开始，有秤重量文件时用文件中的重量；重量变化时写入文件
+        /// 各罐、回水罐的秤从空罐重量开始，有秤重量文件时用文件中的重量
         /// </summary>
         public Plant()
         {
@@ -66,7 +66,13 @@ namespace LineHost
                     Weights[weight.Key] = weight.Value;
                 }
             }
-            // 写文件较慢，不在 Sync 内进行，以免拖住读秤的引擎线程
+        }
+
+        /// <summary>
+        /// 主机运行时每 0.1 秒把变化的秤重量写入文件；写文件较慢，不在 Sync 内进行，以免拖住读秤的引擎线程
+        /// </summary>
+        public void KeepSaved()
+        {
             new Thread(() =>
             {
                 while (true)

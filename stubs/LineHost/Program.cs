@@ -20,6 +20,7 @@ namespace LineHost
                 return;
             }
             var plant = new Plant();
+            plant.KeepSaved();
             if (args.Length > 0 && args[0] == "auto")
             {
                 if (args.Length < 3)
