@@ -31,7 +31,7 @@ namespace LineMeal
                 {
                     task();
                 }
-                catch (Exception e)
+                catch (Exception e) when (!(e is ThreadAbortException))
                 {
                     IsError = true;
                     Error = e;

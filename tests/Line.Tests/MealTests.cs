@@ -7,6 +7,7 @@ using LineData.Models;
 using LineHost;
 using LineMeal;
 using LineMeal.Contract;
+using LineMeal.TankStates;
 using LineSlave;
 using Xunit;
 
@@ -255,6 +256,118 @@ namespace Line.Tests
             context.TargetTime = DateTime.Now.AddSeconds(-1);
             context.CurrentState.Handler();
             Assert.Equal(MealStatus.Start, context.Status);
+        }
+
+        /// <summary>
+        /// Plans the meal of setup's line on a plant that stands still, for one tank state at a time.
+        /// </summary>
+        private static MealContext plan(Plant plant)
+        {
+            var context = new MealTask(TankGroupData.GetList().Single(), plant.OptFor, plant, plant).Context;
+            context.CurrentState.Handler();
+            return context;
+        }
+
+        [Fact]
+        public void OptThreadRunAgainLeavesTheNewTaskUnmarked()
+        {
+            var thread = new OptThread();
+            var running = new ManualResetEventSlim();
+            thread.Run(() => { running.Set(); Thread.Sleep(10000); });
+            running.Wait();
+            thread.Run(() => Thread.Sleep(300));
+            waitFor(() => thread.IsCompleted, "the new task");
+            Assert.False(thread.IsError, thread.Error?.ToString());
+        }
+
+        /// <summary>
+        /// Towers 1 to 3, open at the start: CloseTower says whether the tower was open.
+        /// </summary>
+        private class TowerPlant : Plant, IDevice
+        {
+            public readonly HashSet<int> Open = new HashSet<int> { 1, 2, 3 };
+
+            public new bool OpenTower(TowerModel tower) => Open.Add(tower.Id) || true;
+
+            public new bool CloseTower(TowerModel tower) => Open.Remove(tower.Id);
+        }
+
+        [Fact]
+        public void ChargeSwitchClosesEveryOtherTowerAndTheLastSharedTowerTakesTheRest()
+        {
+            setup(0, 0);
+            var plant = new TowerPlant { Rate = 0 };
+            var context = plan(plant);
+            context.Params.ChargeSwitch = true;
+            context.Params.SwitchDelay = 0;
+            context.CurrentMeal.ChargeSwitch = 1;
+            context.TowerList = new[] { 1, 2, 3 }.Select(i => new TowerModel { Id = i, No = i }).ToList();
+            var job = context.JobList[0];
+
+            // no switch list: the first tower takes it all and both others are closed
+            job.CurrentState = new ChargeState(context, job);
+            job.CurrentState.Handler();
+            job.CurrentState.Handler();
+            Assert.Equal(new[] { 1 }, plant.Open);
+
+            // shares of 30 and 40 and none for the last tower: after the first share the second tower takes the rest
+            context.CurrentMeal.SwitchList.Add(new SwitchInfo { TowerId = 1, Percent = 30 });
+            context.CurrentMeal.SwitchList.Add(new SwitchInfo { TowerId = 2, Percent = 40 });
+            job.CurrentState = new ChargeState(context, job);
+            for (int i = 0; i < 10 && job.CurrentState is ChargeState; i++)
+            {
+                job.CurrentState.Handler();
+                if (!job.IsSwitch)
+                {
+                    plant.ImitateWeight(job.GetTank().ScaleId, job.NextWeight);
+                }
+            }
+            Assert.IsType<ChargeCleanState>(job.CurrentState);
+            Assert.Equal(new[] { 2 }, plant.Open);
+            var feeding = job.GetPlan();
+            Assert.Equal(job.GetPotWeight() - feeding.ChargeCleanWeight + feeding.WaterWeight + feeding.FeedWeight, feeding.ChargeTarget, 6);
+        }
+
+        [Fact]
+        public void StatesStopTheGroupAndWatchTheScaleOfWhatTheyRun()
+        {
+            setup(0, 0);
+            ConfigData.UpdateValue(ConfigData.PUSH_STYLE, ConfigData.PUSH_CYCLE);
+            var plant = new Plant { Rate = 0 };
+            var context = plan(plant);
+            var job = context.JobList[0];
+            int scale = job.GetTank().ScaleId;
+
+            // cycle mode: a pen marked direct-out doses through the plain out group, and its stop goes there too
+            job.GetBranch().FieldList[0].DirectOut = true;
+            job.CurrentState = new OutState(context, job);
+            job.CurrentState.Handler();
+            Assert.Equal(OptGroup.Out.Code, job.OptGroup);
+            job.CurrentState.Stop();
+            Assert.Equal(OptGroup.Out.Code, job.OptGroup);
+
+            // the plain drain of the last advance ends on the tank scale, not on the (empty) return-water scale
+            job.GetAdvance().DrainWeight = 5000;
+            plant.ImitateWeight(scale, 60000);
+            job.CurrentState = new DrainState(context, job);
+            job.CurrentState.Handler();
+            job.CurrentState.Handler();
+            Assert.IsType<DrainState>(job.CurrentState);
+            plant.ImitateWeight(scale, 49000);
+            job.CurrentState.Handler();
+            Assert.IsType<StopState>(job.CurrentState);
+
+            // with hot filling off, the hot water a plan still carries is filled as cold water
+            Func<double> coldTarget = () =>
+            {
+                job.CurrentState = new WaterState(context, job);
+                job.CurrentState.Handler();
+                job.CurrentState.Handler();
+                return job.NextWeight;
+            };
+            double target = coldTarget();
+            job.GetPlan().HotWeight = 3000;
+            Assert.Equal(target, coldTarget());
         }
     }
 }

@@ -112,7 +112,7 @@ namespace LineMeal.TankStates
                     }
                     else
                     {
-                        isHaveClose = isHaveClose || Context.DeviceProxy.CloseTower(tower);
+                        isHaveClose |= Context.DeviceProxy.CloseTower(tower);
                     }
                 }
                 else if (toSwitch == -1)
@@ -125,8 +125,8 @@ namespace LineMeal.TankStates
                     {
                         totalPer += scale;
 
-                        //最后一个塔 或者 塔加料溢出
-                        if (totalPer >= 100 || i == Context.TowerList.Count - 1)
+                        //最后一个塔（其后的塔都不占比例） 或者 塔加料溢出
+                        if (totalPer >= 100 || i == Context.TowerList.FindLastIndex(t => Context.CurrentMeal.SwitchList.Any(w => w.TowerId == t.Id && w.Percent != 0)))
                         {
                             charge = switchWeight + Job.GetPlan().FeedWeight;
                             mSwtichEnd = true;
@@ -148,12 +148,12 @@ namespace LineMeal.TankStates
                     }
                     if (toSwitch == -1)
                     {
-                        isHaveClose = isHaveClose || Context.DeviceProxy.CloseTower(tower);
+                        isHaveClose |= Context.DeviceProxy.CloseTower(tower);
                     }
                 }
                 else
                 {
-                    isHaveClose = isHaveClose || Context.DeviceProxy.CloseTower(tower);
+                    isHaveClose |= Context.DeviceProxy.CloseTower(tower);
                 }
             }
 
@@ -161,8 +161,8 @@ namespace LineMeal.TankStates
             // SwitchDelay seconds, so the closing tower can shut first.
             if (!isHaveClose)
             {
-                // toSwitch is -1 here if no tower has a share and none is the last, so the index
-                // into TowerList would be out of range.
+                // toSwitch is -1 here only if no tower has a share, so the index into TowerList
+                // would be out of range.
                 Context.DeviceProxy.OpenTower(Context.TowerList[toSwitch]);
             }
             else

@@ -149,9 +149,9 @@ namespace LineMeal.TankStates
                 }
                 else
                 {
-                    // Normal mode watches the tank scale and the other modes watch the
+                    // A plain drain watches the tank scale and an ascent or fast drain the
                     // return-water scale; a pending skip ends the drain in either case.
-                    if ((Context.IsNormal() && (Context.IsDown(Job.TankIndex, Job.NextWeight))) || (!Context.IsNormal() && (Context.IsAscentDown(Job.TankIndex, Job.NextWeight)) || mIsSkip))
+                    if ((!mIsAscent && (Context.IsDown(Job.TankIndex, Job.NextWeight))) || (mIsAscent && (Context.IsAscentDown(Job.TankIndex, Job.NextWeight)) || mIsSkip))
                     {
                         mIsSkip = false;
                         Stop();

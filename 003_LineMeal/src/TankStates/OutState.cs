@@ -558,7 +558,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
                             return;
                         }
-                        p.Reach = Job.GetWeightG();
+                        p.Reach = Job.GetAscentWeightG();
 
                         if (isGap(fd) == true)
                         {
@@ -637,7 +637,7 @@ namespace LineMeal.TankStates
             }
             else
             {
-                if (Context.IsCycle())
+                if (Context.IsCycle() && !Job.GetBranch().FieldList[Job.FieldIndex].DirectOut)
                 {
                     Job.OptGroup = OptGroup.CycleOut.Code;
                 }

@@ -268,6 +268,8 @@ namespace LineMeal.TankStates
             Job.OptType = 1;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
+            // No push runs until the next start, so no skip is offered until then.
+            mCanSkip = false;
         }
         /// <summary>
         /// 跳过推料

@@ -94,8 +94,8 @@ namespace LineMeal.TankStates
             else
             {
                 // Cold and recycled fills also leave room for HotWeight, which the Hot phase adds
-                // afterwards.
-                Job.NextWeight = Job.GetPlan().WaterWeight + Job.GetPlan().AddedTotalWeight - Job.GetPlan().FermentWeight - Job.GetPlan().DosingWeight - Job.GetPlan().HotWeight - Job.GetPlan().ChargeCleanWeight - Context.Params.MixDredge + Job.GetPotWeight();
+                // afterwards, but only while hot filling is on, as the Hot phase follows only then.
+                Job.NextWeight = Job.GetPlan().WaterWeight + Job.GetPlan().AddedTotalWeight - Job.GetPlan().FermentWeight - Job.GetPlan().DosingWeight - (Context.Params.IsHot ? Job.GetPlan().HotWeight : 0) - Job.GetPlan().ChargeCleanWeight - Context.Params.MixDredge + Job.GetPotWeight();
             }
             // WaterFly is scaled by 1000, so if weights are in grams it is given in kg. Stopping
             // at NextWeight - FlyWeight allows for liquid still in flight after the valve shuts.
