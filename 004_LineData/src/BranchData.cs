@@ -103,10 +103,10 @@ namespace LineData
             foreach (var item in lt)
             {
                 item.Combine();
-                // Runs two queries per branch; fails with a null reference if the group or its
-                // tank group row is missing.
-                item.Group = db.Queryable<BranchGroupModel>().Where(t => t.Id == item.GroupId).First();
-                item.Group.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == item.Group.TankGroupId).First().No;
+                // Runs two queries per branch; a missing group or tank group row reads as default
+                // values, as in a left join.
+                item.Group = db.Queryable<BranchGroupModel>().Where(t => t.Id == item.GroupId).First() ?? new BranchGroupModel();
+                item.Group.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == item.Group.TankGroupId).First()?.No ?? 0;
             }
             return lt;
         }
@@ -128,8 +128,8 @@ namespace LineData
             foreach (BranchModel item in lt)
             {
                 item.Combine();
-                item.Group = db.Queryable<BranchGroupModel>().Where(t => t.Id == item.GroupId).First();
-                item.Group.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == item.Group.TankGroupId).First().No;
+                item.Group = db.Queryable<BranchGroupModel>().Where(t => t.Id == item.GroupId).First() ?? new BranchGroupModel();
+                item.Group.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == item.Group.TankGroupId).First()?.No ?? 0;
                 if (mealBranchs.ContainsKey(item.Id))
                 {
                     item.IsMeal = true;

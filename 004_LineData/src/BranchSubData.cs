@@ -38,7 +38,8 @@ namespace LineData
 
         /// <summary>
         /// Rows come back in No order. Each row gets Combine() and then its group, with that
-        /// group's tank group No, using two extra queries per row.
+        /// group's tank group No, using two extra queries per row; a missing row reads as default
+        /// values.
         /// </summary>
         public static List<BranchSubModel> GetList(List<int> gids = null) {
             var db = GetDb();
@@ -46,8 +47,8 @@ namespace LineData
 
             foreach (var item in list) {
                 item.Combine();
-                item.Group = db.Queryable<BranchGroupModel>().Where(t => t.Id == item.GroupId).First();
-                item.Group.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == item.Group.TankGroupId).First().No;
+                item.Group = db.Queryable<BranchGroupModel>().Where(t => t.Id == item.GroupId).First() ?? new BranchGroupModel();
+                item.Group.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == item.Group.TankGroupId).First()?.No ?? 0;
             }
             return list;
         }

@@ -246,7 +246,8 @@ namespace LineData
                          .Where(t => t.Group == group)
                          .OrderBy(t => t.Day)
                          .First();
-            return col.Weight;
+            // A group with no rows at all gives 0.
+            return col?.Weight ?? 0;
         }
 
         /// <summary>

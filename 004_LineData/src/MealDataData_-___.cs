@@ -52,10 +52,13 @@ namespace LineData
         public static MealDataModel GetOne(int id)
         {
             var db = GetDb();
-            // Unlike GetPage, a missing snapshot or tank group makes First() return null and the
-            // next line throw.
+            // As in GetPage, a missing tank group leaves TankGroupNo 0; a missing snapshot gives
+            // null.
             var data = db.Queryable<MealDataModel>().Where(t => t.Id == id).First();
-            data.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == data.TankGroupId).First().No;
+            if (data != null)
+            {
+                data.TankGroupNo = db.Queryable<TankGroupModel>().Where(t => t.Id == data.TankGroupId).First()?.No ?? 0;
+            }
             return data;
         }
     }

@@ -113,6 +113,21 @@ namespace Line.Tests
             Assert.Equal(1, BranchGroupData.GetList().Single().TankGroupNo);
             Assert.True(BranchGroupData.HasR(bg));
             Assert.False(ComData.CanDel(com, ComData.TYPE_BRANCH));
+
+            // a branch whose group, or whose group's tank group, is gone still lists, with defaults
+            int lone = BranchGroupData.AddOne(new BranchGroupModel { No = 2, MainGroupId = tg + 1 });
+            int b6 = BranchData.AddOne(new BranchModel { No = 6, GroupId = lone });
+            int b7 = BranchData.AddOne(new BranchModel { No = 7, GroupId = lone + 1 });
+            BranchSubData.AddOne(new BranchSubModel { No = 1, GroupId = lone + 1 });
+            Assert.Equal(new[] { 1, 0, 0 }, BranchData.GetList().Select(b => b.Group.TankGroupNo));
+            Assert.Equal(0, BranchSubData.GetList().Single().Group.No);
+            // and a row whose Fields or Devices column is null or empty loads with empty lists
+            foreach (var (id, text) in new[] { (b6, (string)null), (b7, "") })
+            {
+                DataManager.GetDb().Ado.ExecuteCommand("UPDATE branch SET Fields = @text, Devices = @text WHERE Id = @id",
+                    new SqlSugar.SugarParameter("@text", text), new SqlSugar.SugarParameter("@id", id));
+            }
+            Assert.All(BranchData.GetList().Skip(1).Select(b => b.Clone()), b => Assert.Empty(b.FieldList.Concat<object>(b.DeviceList)));
         }
 
         [Fact]
@@ -171,6 +186,13 @@ namespace Line.Tests
             int total = 0;
             Assert.Equal(new[] { 5.0, 4.0 }, SampleData.Get(1, 1, 2, ref total).Select(s => s.Value));
             Assert.Equal(5, total);
+
+            // a run snapshot whose tank group was deleted reads with group No 0, a missing one as null
+            MealDataData.ToAdd(TankGroupData.AddOne(new TankGroupModel()) + 1, "{}");
+            var snapshot = MealDataData.GetPage(1, 1).Single();
+            Assert.Equal("{}", MealDataData.GetOne(snapshot.Id).Data);
+            Assert.Equal(0, MealDataData.GetOne(snapshot.Id).TankGroupNo);
+            Assert.Null(MealDataData.GetOne(snapshot.Id + 1));
         }
 
         [Fact]

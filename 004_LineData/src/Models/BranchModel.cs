@@ -313,14 +313,10 @@ namespace LineData.Models
         /// </summary>
         public void Combine()
         {
-            // Unlike the three objects below, the two lists get no empty check: JSON text "null"
-            // makes Json.NET return null here, which overwrites the empty list from the
-            // constructor and makes a later MakeClone throw on its foreach.
-            FieldList = JsonConvert.DeserializeObject<List<FieldInfo>>(Fields);
-            // A row whose Devices column is empty or null is not guarded the way Speeds,
-            // WaterParams and AttachParams are, so Combine on such a row does not fall back to an
-            // empty list.
-            DeviceList = JsonConvert.DeserializeObject<List<DeviceInfo>>(Devices);
+            // An empty, missing or "null" Fields or Devices column falls back to an empty list, so
+            // a later MakeClone can loop over it.
+            FieldList = JsonConvert.DeserializeObject<List<FieldInfo>>(Fields ?? "") ?? new List<FieldInfo>();
+            DeviceList = JsonConvert.DeserializeObject<List<DeviceInfo>>(Devices ?? "") ?? new List<DeviceInfo>();
             // An empty or missing Speeds column falls back to default SpeedInfo values, so rows
             // saved before this column was filled still load with a usable, non-null SpeedData.
             if (string.IsNullOrEmpty(Speeds))
