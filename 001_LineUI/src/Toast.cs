@@ -36,6 +36,8 @@ namespace LineUI
 
         private void Timer_Tick(object sender, EventArgs e)
         {
+            // One tick is enough: the timer is disposed, so it stops and no longer holds the form.
+            ((Timer)sender).Dispose();
             this.Close();
         }
     }

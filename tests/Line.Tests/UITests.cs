@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using LineAuto;
 using LineMeal;
@@ -128,7 +129,18 @@ namespace Line.Tests
         }
 
         [Fact]
-        public void ToastClosesItself()
+        public void ToastClosesItselfAndLetsGo()
+        {
+            var toast = showToast();
+            // its timer is gone with it, so nothing holds the closed toast
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(toast.IsAlive);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static WeakReference showToast()
         {
             Toast.Show("保存成功");
             Form toast = null;
@@ -138,6 +150,7 @@ namespace Line.Tests
             while (!toast.IsDisposed && sw.ElapsedMilliseconds < 5000) Application.DoEvents();
             Assert.True(toast.IsDisposed);
             Assert.InRange(sw.ElapsedMilliseconds, 1000, 5000);
+            return new WeakReference(toast);
         }
     }
 }
