@@ -68,6 +68,7 @@ namespace LineSlave.UI
             }
             catch (Exception)
             {
+                Toast.Show("与主机断开连接");
             }
         }
 
@@ -83,7 +84,7 @@ namespace LineSlave.UI
 
                         double weight = 0;
 
-                        var key = new Key();
+                        using var key = new Key();
 
                         key.SetNum(0);
                         key.SetPlace(0);
@@ -109,10 +110,12 @@ namespace LineSlave.UI
                                 // the entered amount.
                                 var strerr = LineApi.FeedUpdate(int.Parse(vFeed.Rows[vFeed.CurrentRow.Index].Cells[0].Value.ToString()), (int)weight);
                                 // An empty or null result means the update was accepted; only then
-                                // is the cell changed.
+                                // are the cell and its point on the curve changed.
                                 if (string.IsNullOrEmpty(strerr))
                                 {
                                     vFeed.Rows[vFeed.CurrentRow.Index].Cells[1].Value = (int)weight;
+                                    vChart.Series[0].Points[vFeed.CurrentRow.Index].SetValueY((int)weight);
+                                    vChart.Invalidate();
                                 }
                                 else
                                 {
@@ -126,6 +129,7 @@ namespace LineSlave.UI
             }
             catch (Exception)
             {
+                Toast.Show("与主机断开连接");
             }
         }
 
@@ -134,7 +138,7 @@ namespace LineSlave.UI
             try
             {
                 bool isDefault = false;
-                Choose ch = new Choose();
+                using Choose ch = new Choose();
                 ch.SetMessage("确定重置？");
                 ch.OK += () =>
                 {
@@ -159,6 +163,7 @@ namespace LineSlave.UI
             }
             catch (Exception)
             {
+                Toast.Show("与主机断开连接");
             }
         }
 
@@ -177,7 +182,7 @@ namespace LineSlave.UI
 
                 using (SolidBrush foreBrush = new SolidBrush(Color.White))
                 {
-                    StringFormat stringFormat = new StringFormat();
+                    using StringFormat stringFormat = new StringFormat();
                     stringFormat.Alignment = StringAlignment.Center;
                     stringFormat.LineAlignment = StringAlignment.Center;
                     e.Graphics.DrawString(buttonValue, vFeed.RowTemplate.DefaultCellStyle.Font, foreBrush, e.CellBounds, stringFormat);

@@ -77,10 +77,10 @@ namespace LineSlave.UI
 
                 vMainVersion.Text = ApiManager.State.Version;
                 vNet.BackgroundImage = ApiManager.State.Net.IsLogin ? Resources.connect : Resources.disconnect;
-                // Hidden settings stay unlocked only while the tap count is above SETTING_NUM;
+                // Hidden settings stay unlocked only while the tap count is at least SETTING_NUM;
                 // after SETTING_SECOND (1200 s, 20 minutes) from the last unlocking tap they
-                // relock. A count of exactly SETTING_NUM is never timed out here.
-                if (mNum > SETTING_NUM)
+                // relock.
+                if (mNum >= SETTING_NUM)
                 {
                     if ((DateTime.Now - mSettingTime).TotalSeconds > SETTING_SECOND)
                     {
@@ -154,7 +154,7 @@ namespace LineSlave.UI
 
         private void vErrorFlag_Click(object sender, EventArgs e)
         {
-            Tip ctr = new Tip();
+            using Tip ctr = new Tip();
             ctr.ShowDialog();
         }
 

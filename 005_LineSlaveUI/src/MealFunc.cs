@@ -72,6 +72,7 @@ namespace LineSlave.UI
                 {
                     Toast.Show("与主机断开连接");
                     Close();
+                    return;
                 }
 
                 var tasks = ApiManager.State.Meal.Tasks[mGroupId];
@@ -137,6 +138,7 @@ namespace LineSlave.UI
             }
             catch (Exception)
             {
+                Toast.Show("与主机断开连接");
             }
         }
 
@@ -156,13 +158,14 @@ namespace LineSlave.UI
             }
             catch
             {
+                Toast.Show("与主机断开连接");
             }
 
         }
 
         private void vMealRun_Changing(object sender, EventArgs e)
         {
-            Choose dialog = new Choose();
+            using Choose dialog = new Choose();
             // IsHandle is set before the modal dialog opens and is cleared only when the operator
             // presses OK; cancelling leaves it set.
             vMealRun.IsHandle = true;

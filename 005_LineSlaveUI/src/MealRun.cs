@@ -59,15 +59,13 @@ namespace LineSlave.UI
             {
                 if (!ApiManager.IsConnected)
                 {
-                    vTop.Controls.Clear();
-                    vBranch.Controls.Clear();
+                    clearCards();
                     mHasInit = false;
                     return;
                 }
                 if (!mHasInit)
                 {
-                    vTop.Controls.Clear();
-                    vBranch.Controls.Clear();
+                    clearCards();
                 }
                 var info = LineApi.GetRun();
                 mTankGroup = info.TankGroup;
@@ -113,8 +111,9 @@ namespace LineSlave.UI
                     }
                     (vBranch.Controls[i] as BranchCard).UpdateView(mBranchList[i]);
                 }
-                // This is set only after all four blocks succeed.
-                mHasInit = true;
+                // This is set only after all four blocks succeed, and only while no card is left
+                // over from a longer list; otherwise the next tick rebuilds.
+                mHasInit = vTop.Controls.Count == mTankGroup.Count + mTankList.Count + mTowerList.Count && vBranch.Controls.Count == mBranchList.Count;
             }
             catch (Exception)
             {
@@ -125,8 +124,23 @@ namespace LineSlave.UI
         }
         private void Item_OpenFunc(TankModel tank)
         {
-            TankFunc func = new TankFunc(tank, mBranchList);
+            using TankFunc func = new TankFunc(tank, mBranchList);
             func.ShowDialog();
+        }
+
+        /// <summary>
+        /// Clear does not dispose what it removes, so each card is disposed, which also takes it
+        /// out of its panel.
+        /// </summary>
+        private void clearCards()
+        {
+            foreach (Control panel in new Control[] { vTop, vBranch })
+            {
+                while (panel.Controls.Count > 0)
+                {
+                    panel.Controls[0].Dispose();
+                }
+            }
         }
 
         private void clearTanks()

@@ -70,7 +70,7 @@ namespace LineSlave.UI
             // ShowDialog blocks until the dialog closes. open turns true only when Ok fires, so
             // closing the dialog any other way leaves the page unchanged.
             bool open = false;
-            Password pwd = new Password();
+            using Password pwd = new Password();
             pwd.Ok += () =>
             {
                 open = true;
@@ -115,7 +115,7 @@ namespace LineSlave.UI
             // Exit runs after the dialog's own loop has ended: under Mono, Exit from inside that loop ends only it and
             // leaves Application.Run waiting.
             bool exit = false;
-            Choose s = new Choose();
+            using Choose s = new Choose();
             s.SetMessage("关闭系统？");
             s.OK += () =>
             {

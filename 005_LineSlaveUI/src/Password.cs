@@ -34,7 +34,7 @@ namespace LineSlave.UI
 
         private void vPassword_Click(object sender, EventArgs e)
         {
-            Key key = new Key();
+            using Key key = new Key();
             key.SetControl(sender as Control);
             key.SetTextMode(true, true, string.Empty);
             key.TextOk += (w, t) =>

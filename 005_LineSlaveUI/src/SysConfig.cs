@@ -40,7 +40,7 @@ namespace LineSlave.UI
             }
             var key = vList.Rows[e.RowIndex].Cells[0].Value.ToString();
             var value = Convert.ToString(vList.Rows[e.RowIndex].Cells[1].Value);
-            Key k = new Key();
+            using Key k = new Key();
             k.SetTextMode(true, false, value);
             k.TextOk += (w, t) =>
             {

@@ -15,6 +15,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public double XValue { get; set; }
         public double YValue { get; set; }
+
+        public void SetValueY(params object[] yValue)
+        {
+            YValue = Convert.ToDouble(yValue[0]);
+        }
     }
 
     /// <summary>

@@ -48,6 +48,8 @@ namespace LineHost
 
         public static void Stop()
         {
+            // Mono's Close alone leaves IsListening true, and listen would spin on GetContext's exception
+            mListener.Stop();
             mListener.Close();
         }
 

@@ -50,6 +50,7 @@ namespace Line.Tests
 
         public void Dispose()
         {
+            ApiManager.Stop();
             HostApi.Stop();
             MealManager.Stop();
         }
@@ -126,6 +127,65 @@ namespace Line.Tests
         {
             Assert.False(string.IsNullOrEmpty(LineApi.FeedUpdate(5, 100)));
             Assert.DoesNotContain(FeedData.GetList(), t => t.Day == 5);
+        }
+
+        private const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static void call(object target, string method)
+        {
+            target.GetType().GetMethod(method, PRIVATE).Invoke(target, new object[] { target, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// The panel's poll of the master, as Program.Main starts it.
+        /// </summary>
+        private static void connect()
+        {
+            ApiManager.Start();
+            var end = DateTime.Now.AddSeconds(10);
+            while (!ApiManager.IsConnected)
+            {
+                Assert.True(DateTime.Now < end, "timed out waiting for the master");
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void RunViewDisposesTheCardsItDrops()
+        {
+            connect();
+            using (var run = new MealRun())
+            {
+                call(run, "MTimer_Tick");
+                var cards = run.Controls.Find("vTop", true).Concat(run.Controls.Find("vBranch", true))
+                    .SelectMany(p => p.Controls.Cast<System.Windows.Forms.Control>()).ToList();
+                Assert.Equal(1 + 2 + 1 + 1, cards.Count);
+
+                ApiManager.Stop();
+                call(run, "MTimer_Tick");
+                Assert.All(cards, c => Assert.True(c.IsDisposed));
+            }
+        }
+
+        [Fact]
+        public void HiddenSettingsRelockTwentyMinutesAfterTheFifthTap()
+        {
+            connect();
+            using (var main = new MainV2())
+            {
+                main.Show();
+                call(main, "vMain_Click");
+                var settings = main.Controls.Find("vSettting", true).Single();
+                for (int i = 0; i < 5; i++)
+                {
+                    call(main, "vTime_Click");
+                }
+                Assert.True(settings.Visible);
+
+                typeof(MainV2).GetField("mSettingTime", PRIVATE).SetValue(main, DateTime.Now.AddMinutes(-21));
+                call(main, "MTimer_Tick");
+                Assert.False(settings.Visible);
+            }
         }
 
         private class TapButton : CheckButton

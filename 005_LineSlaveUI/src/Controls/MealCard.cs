@@ -55,14 +55,15 @@ namespace LineSlave.Controls
 
         private void vFunc_Click(object sender, EventArgs e)
         {
-            new MealFunc(mGroupId).ShowDialog();
+            using var func = new MealFunc(mGroupId);
+            func.ShowDialog();
         }
 
         private void vPlan_Click(object sender, EventArgs e)
         {
             try
             {
-                var plan = new MealPlan();
+                using var plan = new MealPlan();
                 plan.SetContext(ApiManager.State.Meal.Contexts[mGroupId]);
                 plan.ShowDialog(FindForm());
             }
