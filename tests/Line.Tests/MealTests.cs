@@ -287,7 +287,11 @@ namespace Line.Tests
         {
             public readonly HashSet<int> Open = new HashSet<int> { 1, 2, 3 };
 
-            public new bool OpenTower(TowerModel tower) => Open.Add(tower.Id) || true;
+            public new bool OpenTower(TowerModel tower)
+            {
+                Open.Add(tower.Id);
+                return true;
+            }
 
             public new bool CloseTower(TowerModel tower) => Open.Remove(tower.Id);
         }

@@ -226,18 +226,16 @@ namespace Line.Tests
             {
                 bool ok = false;
                 form.Ok += () => ok = true;
-                var flags = BindingFlags.NonPublic | BindingFlags.Instance;
-                typeof(Password).GetMethod("Password_Load", flags).Invoke(form, new object[] { form, EventArgs.Empty });
-                var from = typeof(Password).GetField("mFrom", flags);
-                var click = typeof(Password).GetMethod("vOk_Click", flags);
+                call(form, "Password_Load");
+                var from = typeof(Password).GetField("mFrom", PRIVATE);
 
-                click.Invoke(form, new object[] { form, EventArgs.Empty });
+                call(form, "vOk_Click");
                 from.SetValue(form, "12345678");
-                click.Invoke(form, new object[] { form, EventArgs.Empty });
+                call(form, "vOk_Click");
                 Assert.False(ok);
 
                 from.SetValue(form, ConfigData.GetOne(ConfigData.SETTING_PWD));
-                click.Invoke(form, new object[] { form, EventArgs.Empty });
+                call(form, "vOk_Click");
                 Assert.True(ok);
             }
         }
