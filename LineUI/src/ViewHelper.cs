@@ -203,8 +203,7 @@ namespace LineUI
         }
 
         /// <summary>
-        /// Each step shows the label written beside it rather than one derived from its name. Any
-        /// step not listed returns an empty string.
+        /// Any step not listed returns an empty string.
         /// </summary>
         public static string GetAutoCleanOut(CleanOutStep step)
         {
@@ -261,8 +260,7 @@ namespace LineUI
         }
 
         /// <summary>
-        /// OutStyle.Clean has a visible label instead of an empty string. Only values not listed
-        /// return empty.
+        /// Any style not listed returns an empty string.
         /// </summary>
         public static string GetOutStyle(OutStyle style)
         {
