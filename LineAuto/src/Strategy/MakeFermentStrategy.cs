@@ -147,7 +147,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加清水报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -198,7 +198,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加清水报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -241,7 +241,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加热水报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -287,7 +287,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加料报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -368,7 +368,7 @@ namespace LineAuto.Strategy
                         if (Job.IsAlarm())
                         {
                             string msg = string.Format("罐[{0}]酵罐进酵报警", Job.Tank.No);
-                            LineData.LogData.Add("ALARM", 20, msg);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                         }
                     }
                 }
@@ -399,7 +399,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加水报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -435,7 +435,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]酵罐进酵报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }

@@ -129,7 +129,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加回水报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -185,7 +185,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]酵罐进酵报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
