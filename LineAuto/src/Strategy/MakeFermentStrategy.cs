@@ -111,7 +111,7 @@ namespace LineAuto.Strategy
                     }
                     Job.Speed = this.Params.WaterSpeed;
                     Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -173,7 +173,7 @@ namespace LineAuto.Strategy
                     }
                     Job.Speed = this.Params.WaterSpeed;
                     Job.OptGroup = LineData.OptGroup.Water.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -220,7 +220,7 @@ namespace LineAuto.Strategy
                     }
                     Job.Speed = this.Params.WaterSpeed;
                     Job.OptGroup = LineData.OptGroup.WaterHot.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -258,14 +258,14 @@ namespace LineAuto.Strategy
                     {
                         Job.Speed = this.Params.BackSpeed;
                         Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                        Job.OptType = 0;
+                        Job.OptType = LineData.OptData.TYPE_START;
                         Context.OptProxy.Work(Job.Tank.No);
                     }
                     // Feed fills to TotalWeight above the pot weight, less the wash water that
                     // WashTank adds after transfer.
                     Job.NextWeight = Job.GetPotWeight() + TotalWeight - Job.Tank.Ferment.WashWeight * 1000;
                     Job.OptGroup = LineData.OptGroup.Charge.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -303,7 +303,7 @@ namespace LineAuto.Strategy
                     Job.NextTime = DateTime.Now.AddMinutes(MixMinute);
                     Job.Speed = this.Params.BackSpeed;
                     Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                 }
                 else
@@ -340,7 +340,7 @@ namespace LineAuto.Strategy
                         Job.Speed = Job.Tank.Ferment.InSpeed;
                     }
                     Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -385,7 +385,7 @@ namespace LineAuto.Strategy
                     Job.NextWeight = Job.GetPotWeight() + Job.Tank.Ferment.WashWeight * 1000;
                     Job.Speed = this.Params.WaterSpeed;
                     Job.OptGroup = LineData.OptGroup.Water.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -421,7 +421,7 @@ namespace LineAuto.Strategy
                         Job.Speed = Job.Tank.Ferment.InSpeed;
                     }
                     Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -456,28 +456,28 @@ namespace LineAuto.Strategy
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.Water.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == MakeFermentStep.Ascent)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == MakeFermentStep.Hot)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.WaterHot.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == MakeFermentStep.Charge)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.Charge.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
                 if (Params.IsChargeBack)
                 {
@@ -485,7 +485,7 @@ namespace LineAuto.Strategy
                     {
                         Job.Speed = 0;
                         Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                        Job.OptType = 1;
+                        Job.OptType = LineData.OptData.TYPE_STOP;
                         Context.OptProxy.Work(Job.Tank.No);
                     }
                 }
@@ -496,14 +496,14 @@ namespace LineAuto.Strategy
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == MakeFermentStep.Transport)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == MakeFermentStep.WashTank)
@@ -511,14 +511,14 @@ namespace LineAuto.Strategy
                 Context.OptProxy.StopStir(Job.Tank.No);
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.Water.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == MakeFermentStep.WashPipe)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             // Any pending skip is dropped so that it cannot end a later step.

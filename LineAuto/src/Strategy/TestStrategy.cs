@@ -48,14 +48,14 @@ namespace LineAuto.Strategy
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == TestStep.Mix)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
                 Context.OptProxy.StopStir(Job.Tank.No);
             }
@@ -63,7 +63,7 @@ namespace LineAuto.Strategy
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
                 Context.OptProxy.StopStir(Job.Tank.No);
                 Context.OptProxy.StopStir(Job.Tank.No);
@@ -115,7 +115,7 @@ namespace LineAuto.Strategy
                     // Water is added through the high-concentration wash group, and Stop() closes
                     // that same group.
                     Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -144,7 +144,7 @@ namespace LineAuto.Strategy
                     Job.NextTime = DateTime.Now.AddMinutes(MixMinute);
                     Job.Speed = this.Params.BackSpeed;
                     Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                 }
                 else
@@ -170,7 +170,7 @@ namespace LineAuto.Strategy
                     // FermentIndex.
                     Job.Speed = Job.Tank.Ferment.InSpeed;
                     Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
