@@ -76,7 +76,7 @@ namespace LineAuto.Strategy
         /// Loads only the speeds; WaterWeight, MixMinute and SleepSeconds must be set by the
         /// caller.
         /// </summary>
-        private void calc()
+        private void loadParams()
         {
             Params.WaterSpeed = int.Parse(LineData.ConfigData.GetOne("WATER_SPEED"));
             Params.BackSpeed = int.Parse(LineData.ConfigData.GetOne("BACK_SPEED"));
@@ -100,7 +100,7 @@ namespace LineAuto.Strategy
             if (Step == TestStep.Start)
             {
                 CanSkip = false;
-                calc();
+                loadParams();
                 Step = TestStep.Water;
             }
             else if (Step == TestStep.Water)//清洗
