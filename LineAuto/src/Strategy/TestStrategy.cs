@@ -48,14 +48,14 @@ namespace LineAuto.Strategy
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
             }
             else if (Step == TestStep.Mix)
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
                 Context.OptProxy.StopStir(Job.Tank.No);
             }
@@ -63,7 +63,7 @@ namespace LineAuto.Strategy
             {
                 Job.Speed = 0;
                 Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                Job.OptType = 1;
+                Job.OptType = LineData.OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.Tank.No);
                 Context.OptProxy.StopStir(Job.Tank.No);
                 Context.OptProxy.StopStir(Job.Tank.No);
@@ -76,7 +76,7 @@ namespace LineAuto.Strategy
         /// Loads only the speeds; WaterWeight, MixMinute and SleepSeconds must be set by the
         /// caller.
         /// </summary>
-        private void calc()
+        private void loadParams()
         {
             Params.WaterSpeed = int.Parse(LineData.ConfigData.GetOne("WATER_SPEED"));
             Params.BackSpeed = int.Parse(LineData.ConfigData.GetOne("BACK_SPEED"));
@@ -100,7 +100,7 @@ namespace LineAuto.Strategy
             if (Step == TestStep.Start)
             {
                 CanSkip = false;
-                calc();
+                loadParams();
                 Step = TestStep.Water;
             }
             else if (Step == TestStep.Water)//清洗
@@ -115,7 +115,7 @@ namespace LineAuto.Strategy
                     // Water is added through the high-concentration wash group, and Stop() closes
                     // that same group.
                     Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -129,7 +129,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]加回水报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
@@ -144,7 +144,7 @@ namespace LineAuto.Strategy
                     Job.NextTime = DateTime.Now.AddMinutes(MixMinute);
                     Job.Speed = this.Params.BackSpeed;
                     Job.OptGroup = LineData.OptGroup.Reflux.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                 }
                 else
@@ -170,7 +170,7 @@ namespace LineAuto.Strategy
                     // FermentIndex.
                     Job.Speed = Job.Tank.Ferment.InSpeed;
                     Job.OptGroup = LineData.OptGroup.FermentIn.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.Tank.No);
                     Job.StartAlarm();
                 }
@@ -185,7 +185,7 @@ namespace LineAuto.Strategy
                     else if (Job.IsAlarm())
                     {
                         string msg = string.Format("罐[{0}]酵罐进酵报警", Job.Tank.No);
-                        LineData.LogData.Add("ALARM", 20, msg);
+                        LineData.LogData.Add("ALARM", LineData.LogData.ALARM_AUTO, msg);
                     }
                 }
             }
