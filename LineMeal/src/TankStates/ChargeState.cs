@@ -19,18 +19,18 @@ namespace LineMeal.TankStates
         /// <summary>
         /// 换塔时间
         /// </summary>
-        private DateTime mSwtichTime;
+        private DateTime mSwitchTime;
 
         /// <summary>
         /// Index into TowerList of the tower to open once the switch delay has passed.
         /// </summary>
-        private int mToSwtichIndex;
+        private int mToSwitchIndex;
 
         /// <summary>
         /// True once the tower chosen is the last one needed; until then, reaching the weight only
         /// pauses charging for the next switch.
         /// </summary>
-        private bool mSwtichEnd;
+        private bool mSwitchEnd;
         /// <summary>
         /// 换塔之前重量
         /// </summary>
@@ -108,7 +108,7 @@ namespace LineMeal.TankStates
                     {
                         charge = switchWeight + Job.GetPlan().FeedWeight;
                         toSwitch = i;
-                        mSwtichEnd = true;
+                        mSwitchEnd = true;
                     }
                     else
                     {
@@ -129,7 +129,7 @@ namespace LineMeal.TankStates
                         if (totalPer >= 100 || i == Context.TowerList.FindLastIndex(t => Context.CurrentMeal.SwitchList.Any(w => w.TowerId == t.Id && w.Percent != 0)))
                         {
                             charge = switchWeight + Job.GetPlan().FeedWeight;
-                            mSwtichEnd = true;
+                            mSwitchEnd = true;
                             toSwitch = i;
                         }
                         else
@@ -168,8 +168,8 @@ namespace LineMeal.TankStates
             else
             {
                 Job.IsSwitch = true;
-                mToSwtichIndex = toSwitch;
-                mSwtichTime = DateTime.Now.AddSeconds(Context.Params.SwitchDelay);
+                mToSwitchIndex = toSwitch;
+                mSwitchTime = DateTime.Now.AddSeconds(Context.Params.SwitchDelay);
             }
 
             return charge;
@@ -266,13 +266,13 @@ namespace LineMeal.TankStates
                         // two second pause.
                         if (Context.IsImitated)
                         {
-                            mSwtichTime = DateTime.Now;
+                            mSwitchTime = DateTime.Now;
                             Thread.Sleep(2000);
                         }
                         //到时间开塔门
-                        if (mSwtichTime < DateTime.Now)
+                        if (mSwitchTime < DateTime.Now)
                         {
-                            Context.DeviceProxy.OpenTower(Context.TowerList[mToSwtichIndex]);
+                            Context.DeviceProxy.OpenTower(Context.TowerList[mToSwitchIndex]);
                             if (Context.OptProxy.IsTestWater())
                             {
                                 Job.OptGroup = OptGroup.Water.Code;
@@ -317,7 +317,7 @@ namespace LineMeal.TankStates
 
                         // While more towers are still to come, the job stays in charge, and
                         // IsStart false makes the next cycle pick the next tower.
-                        if (Context.CurrentMeal.ChargeSwitch == 1 && Context.Params.ChargeSwitch && !mSwtichEnd)
+                        if (Context.CurrentMeal.ChargeSwitch == 1 && Context.Params.ChargeSwitch && !mSwitchEnd)
                         {
                             return;
                         }

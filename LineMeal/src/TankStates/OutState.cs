@@ -190,7 +190,7 @@ namespace LineMeal.TankStates
         /// </summary>
         /// <param name="advance"></param>
         /// <param name="fd"></param>
-        private void changeAscnetWeight(BranchAdvance advance, FieldAdvance fd)
+        private void changeAscentWeight(BranchAdvance advance, FieldAdvance fd)
         {
             // Ascent mode books the change from the ascent scale, scaled like water.
             var weight = Context.MarkAscentWeight(Job.TankIndex) * Context.FeedWaterScale;
@@ -546,13 +546,13 @@ namespace LineMeal.TankStates
                         });
                         while (!stop.IsCompleted)
                         {
-                            changeAscnetWeight(advance,fd);
+                            changeAscentWeight(advance,fd);
                         }
                         if (stop.IsError)
                         {
                             throw stop.Error;
                         }
-                        changeAscnetWeight(advance, fd);
+                        changeAscentWeight(advance, fd);
                         if (Job.OptError > 0)
                         {
                             Job.Suspend();
@@ -570,7 +570,7 @@ namespace LineMeal.TankStates
                     }
                     else
                     {
-                        changeAscnetWeight(advance, fd);
+                        changeAscentWeight(advance, fd);
                         var gapSpeed = Job.GetBranch().FieldList[Job.FieldIndex].GapSpeed;
                         Job.ChangeAscentSpeed(Job.GetAscentWeightG() - Job.NextWeight, gapSpeed);
                         if (Job.IsAscentAlarm(Context.Params.OutAlarm))
