@@ -149,7 +149,7 @@ namespace LineMeal
                 WithoutFeed = bool.Parse(v(ConfigData.WITH_OUT_FEED)),
                 MixDredge = double.Parse(v(ConfigData.MIX_DREDGE)) * 1000,
                 WaterAlarm = int.Parse(v(ConfigData.ALARM_WATER)),
-                ChargeAlram = int.Parse(v(ConfigData.ALARM_CHARGE)),
+                ChargeAlarm = int.Parse(v(ConfigData.ALARM_CHARGE)),
                 OutAlarm = int.Parse(v(ConfigData.ALARM_OUT)),
                 PushAlarm = int.Parse(v(ConfigData.ALARM_PUSH)),
                 DrainAlarm = int.Parse(v(ConfigData.ALARM_DRAIN)),
@@ -161,7 +161,7 @@ namespace LineMeal
                 SupplyAlarm = int.Parse(v(ConfigData.ALARM_SUPPLY)),
                 AlarmWeight = int.Parse(v(ConfigData.ALARM_WEIGHT)),
                 MixAlarm = int.Parse(v(ConfigData.ALARM_MIX)),
-                AlaramFlow = double.Parse(v(ConfigData.ALARM_FLOW)),
+                AlarmFlow = double.Parse(v(ConfigData.ALARM_FLOW)),
                 AlarmMixGap = double.Parse(v(ConfigData.ALARM_MIX_GAP)) * 1000,
                 FeedStyle = int.Parse(v(ConfigData.FEED_STYLE)),
             };

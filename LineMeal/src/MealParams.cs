@@ -287,11 +287,7 @@ namespace LineMeal
         }
 
         public int WaterAlarm{get;set;}
-        /// <summary>
-        /// The name is spelled ChargeAlram; serialized data and callers must use that exact
-        /// spelling.
-        /// </summary>
-        public int ChargeAlram{get;set;}
+        public int ChargeAlarm{get;set;}
         public int OutAlarm{get;set;}
         public int PushAlarm{get;set;}
         public int DrainAlarm{get;set;}
@@ -309,10 +305,7 @@ namespace LineMeal
             set;
         }
 
-        /// <summary>
-        /// The name is spelled AlaramFlow; keep that spelling wherever it is referenced.
-        /// </summary>
-        public double AlaramFlow
+        public double AlarmFlow
         {
             get;
             set;

@@ -278,13 +278,13 @@ namespace LineMeal
         }
 
         /// <summary>
-        /// 流速低于 AlaramFlow 超时(s)则报警
+        /// 流速低于 AlarmFlow 超时(s)则报警
         /// </summary>
         public bool IsFlowAlarm(int timeout)
         {
             double rate, flow;
             Context.DeviceProxy.GetFlow(GetTank().FlowId, out rate, out flow);
-            if (rate >= Context.Params.AlaramFlow)
+            if (rate >= Context.Params.AlarmFlow)
             {
                 mFlowTime = DateTime.Now;
                 return false;

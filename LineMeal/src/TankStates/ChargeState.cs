@@ -353,7 +353,7 @@ namespace LineMeal.TankStates
                     }
                     else
                     {
-                        if (Job.IsAlarm(Context.Params.ChargeAlram))
+                        if (Job.IsAlarm(Context.Params.ChargeAlarm))
                         {
                             //alarm
                             Job.IsChargeAlarm = true;
