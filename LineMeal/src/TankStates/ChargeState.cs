@@ -337,11 +337,11 @@ namespace LineMeal.TankStates
                         }
                         // The final mark gives the real feed weight in grams; ForageData gets it
                         // in kilograms.
-                        var realT = Context.MarkWeight(Job.TankIndex);
+                        var realFeed = Context.MarkWeight(Job.TankIndex);
 
-                        ForageData.AddOne(realT / 1000.0);
+                        ForageData.AddOne(realFeed / 1000.0);
 
-                        Job.GetPlan().RealFeedWeight = realT;
+                        Job.GetPlan().RealFeedWeight = realFeed;
                         Job.GetPlan().ChargeTarget = Job.NextWeight;
                         Job.GetPlan().ChargeReach = Job.GetWeightG();
 

@@ -83,10 +83,10 @@ namespace LineMeal.TankStates
             //更改下料重量
             if (!Context.Params.OutStat && branch.FieldList[Job.FieldIndex].TotalWeight > 0)
             {
-                // Weight counts down as feed is dosed, so poor is what is left versus the total in
+                // Weight counts down as feed is dosed, so gap is what is left versus the total in
                 // grams.
-                var poor = branch.FieldList[Job.FieldIndex].Weight - branch.FieldList[Job.FieldIndex].TotalWeight;
-                if (poor <= Context.Params.MistakeStat * 1000 && poor >= -Context.Params.MistakeStat * 1000)
+                var gap = branch.FieldList[Job.FieldIndex].Weight - branch.FieldList[Job.FieldIndex].TotalWeight;
+                if (gap <= Context.Params.MistakeStat * 1000 && gap >= -Context.Params.MistakeStat * 1000)
                 {
                     //上位机纠错值
                     if (Context.Params.OutCorrect!=0)

@@ -40,14 +40,14 @@ namespace LineMeal.TankStates
                 // WaterState.
                 if (Context.Params.InOpen && mInOpenNum < Context.Params.InNum)
                 {
-                    int maindId = Job.GetTank().MainId;
+                    int mainId = Job.GetTank().MainId;
                     ushort inNum = (ushort)Job.GetTank().InNum;
-                    Context.DeviceProxy.CloseValve(maindId, inNum);
+                    Context.DeviceProxy.CloseValve(mainId, inNum);
                     if (Context.Params.InDelay > 0)
                     {
                         System.Threading.Thread.Sleep(Context.Params.InDelay);
                     }
-                    Context.DeviceProxy.OpenValve(maindId, inNum);
+                    Context.DeviceProxy.OpenValve(mainId, inNum);
                     if (Context.Params.InDelay > 0)
                     {
                         System.Threading.Thread.Sleep(Context.Params.InDelay);

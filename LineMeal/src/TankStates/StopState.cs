@@ -27,11 +27,11 @@ namespace LineMeal.TankStates
         {
             if (Context.Params.InOpen && !mIsInOpen)
             {
-                int maindId = Job.GetTank().MainId;
+                int mainId = Job.GetTank().MainId;
                 // The tank's InNum is cast to ushort for the valve call, so values above 65535
                 // wrap.
                 ushort inNum = (ushort)Job.GetTank().InNum;
-                Context.DeviceProxy.OpenValve(maindId, inNum);
+                Context.DeviceProxy.OpenValve(mainId, inNum);
                 mIsInOpen = true;
             }
             Delay();
