@@ -88,7 +88,7 @@ namespace LineMeal.TankStates
                     Job.NextWeight = Job.GetPlan().TotalWeight + Job.GetPlan().AddedTotalWeight - Context.Params.MixDredge + Job.GetPotWeight();
                     Job.FlyWeight = Context.Params.ClearFly;
                     Job.OptGroup = OptGroup.Clean.Code;
-                    Job.OptType = 0;
+                    Job.OptType = OptData.TYPE_START;
                     Job.Speed = Context.Params.ClearSpeed;
                     Context.OptProxy.Work(Job.TankIndex, -1);
                     Job.GatherOpt("开始加料清洗");
@@ -120,7 +120,7 @@ namespace LineMeal.TankStates
                             Job.IsStateAlarm = true;
                             Job.Suspend();
                             var msg = string.Format("罐[{0}]加料清洗报警", Context.TankList[Job.TankIndex].No);
-                            LogData.Add("ALARM", 12, msg);
+                            LogData.Add("ALARM", LogData.ALARM_CHARGE_CLEAN, msg);
                             Context.NetProxy.UploadLog(msg);
                         }
                     }
@@ -146,7 +146,7 @@ namespace LineMeal.TankStates
             Job.GatherOpt("结束加料清洗");
             Job.Speed = 0;
             Job.OptGroup = OptGroup.Clean.Code;
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
         }

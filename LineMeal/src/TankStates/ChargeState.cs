@@ -232,7 +232,7 @@ namespace LineMeal.TankStates
                     {
                         Job.Speed = Context.Params.BackSpeed;
                         Job.OptGroup = OptGroup.Reflux.Code;
-                        Job.OptType = 0;
+                        Job.OptType = OptData.TYPE_START;
                         Context.OptProxy.Work(Job.TankIndex, -1);
                     }
                     //开始加料
@@ -247,7 +247,7 @@ namespace LineMeal.TankStates
                         {
                             Job.OptGroup = OptGroup.Charge.Code;
                         }
-                        Job.OptType = 0;
+                        Job.OptType = OptData.TYPE_START;
                         Context.OptProxy.Work(Job.TankIndex, -1);
                     }
                     
@@ -282,7 +282,7 @@ namespace LineMeal.TankStates
                             {
                                 Job.OptGroup = OptGroup.Charge.Code;
                             }
-                            Job.OptType = 0;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex, -1);
                             Job.IsSwitch = false;
                         }
@@ -330,7 +330,7 @@ namespace LineMeal.TankStates
                             {
                                 Job.Speed = 0;
                                 Job.OptGroup = OptGroup.Reflux.Code;
-                                Job.OptType = 1;
+                                Job.OptType = OptData.TYPE_STOP;
                                 Context.OptProxy.Work(Job.TankIndex, -1);
                             }
 
@@ -359,7 +359,7 @@ namespace LineMeal.TankStates
                             Job.IsChargeAlarm = true;
                             Job.Suspend();
                             var content = string.Format("罐[{0}]加料报警", Context.TankList[Job.TankIndex].No);
-                            LogData.Add("ALARM", 2, content);
+                            LogData.Add("ALARM", LogData.ALARM_CHARGE, content);
                             Context.NetProxy.UploadLog(content);
                         }
                         else if (Job.IsVltAlarm())
@@ -367,7 +367,7 @@ namespace LineMeal.TankStates
                             Job.IsChargeAlarm = true;
                             Job.Suspend();
                             var content = string.Format("罐[{0}]加料报警,变频器故障。", Context.TankList[Job.TankIndex].No);
-                            LogData.Add("ALARM", 2, content);
+                            LogData.Add("ALARM", LogData.ALARM_CHARGE, content);
                             Context.NetProxy.UploadLog(content);
                         }
                     }
@@ -404,7 +404,7 @@ namespace LineMeal.TankStates
             {
                 Job.OptGroup = OptGroup.Charge.Code;
             }
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             //保存设备故障
             var err = Job.OptError;
@@ -413,7 +413,7 @@ namespace LineMeal.TankStates
             {
                 Job.Speed = 0;
                 Job.OptGroup = OptGroup.Reflux.Code;
-                Job.OptType = 1;
+                Job.OptType = OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.TankIndex, -1);
             }
 

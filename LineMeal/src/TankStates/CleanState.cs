@@ -115,7 +115,7 @@ namespace LineMeal.TankStates
                         Job.FlyWeight = Job.GetTank().WaterFly * 1000;
                         Job.OptGroup = LineData.OptGroup.WaterAscent.Code;
                         Job.Speed = Context.Params.WaterSpeed;
-                        Job.OptType = 0;
+                        Job.OptType = LineData.OptData.TYPE_START;
                         Context.OptProxy.Work(Job.TankIndex);
 
                         Job.GatherOpt("开始加回水");
@@ -151,7 +151,7 @@ namespace LineMeal.TankStates
                                 Job.Suspend();
 
                                 string message = string.Format("罐[{0}]洗罐报警", Context.TankList[Job.TankIndex].No);
-                                LineData.LogData.Add("ALARM", 6, message);
+                                LineData.LogData.Add("ALARM", LineData.LogData.ALARM_CLEAN, message);
                                 Context.NetProxy.UploadLog(message);
 
                             }
@@ -188,7 +188,7 @@ namespace LineMeal.TankStates
                     Job.FlyWeight = Job.GetTank().WaterFly * 1000;
                     Job.OptGroup = LineData.OptGroup.Water.Code;
                     Job.Speed = Context.Params.WaterSpeed;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex);
 
                     Job.GatherOpt("开始加水");
@@ -218,7 +218,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
 
                             string message = string.Format("罐[{0}]洗罐报警", Context.TankList[Job.TankIndex].No);
-                            LineData.LogData.Add("ALARM", 6, message);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_CLEAN, message);
                             Context.NetProxy.UploadLog(message);
 
                         }
@@ -243,7 +243,7 @@ namespace LineMeal.TankStates
                     Job.FlyWeight = Job.GetTank().WaterFly * 1000;
                     Job.OptGroup = LineData.OptGroup.Clean.Code;
                     Job.Speed = Context.Params.ClearSpeed;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex);
 
                     Job.GatherOpt("开始清洗");
@@ -273,7 +273,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
 
                             string message = string.Format("罐[{0}]洗罐报警", Context.TankList[Job.TankIndex].No);
-                            LineData.LogData.Add("ALARM", 6, message);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_CLEAN, message);
                             Context.NetProxy.UploadLog(message);
 
                         }
@@ -320,7 +320,7 @@ namespace LineMeal.TankStates
                 Context.OptProxy.StopStir(Job.TankIndex);
                 Job.OptGroup = LineData.OptGroup.Clean.Code;
             }
-            Job.OptType = 1;
+            Job.OptType = LineData.OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex);
             IsStart = false;
         }

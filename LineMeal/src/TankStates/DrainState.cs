@@ -112,7 +112,7 @@ namespace LineMeal.TankStates
                 {
                     IsStart = true;
                     Job.Speed = Context.Params.DrainSpeed;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     if (Context.IsAscent() && !Job.GetAdvance().IsLast)
                     {
                         // Ascent and fast drains target AscentLocation minus DrainLocation on the
@@ -174,7 +174,7 @@ namespace LineMeal.TankStates
                                 Job.Suspend();
 
                                 string message = string.Format("罐[{0}]回水排水报警", Context.TankList[Job.TankIndex].No);
-                                LineData.LogData.Add("ALARM", 5, message);
+                                LineData.LogData.Add("ALARM", LineData.LogData.ALARM_DRAIN, message);
                                 Context.NetProxy.UploadLog(message);
 
                             }
@@ -187,7 +187,7 @@ namespace LineMeal.TankStates
                                 Job.Suspend();
 
                                 string message = string.Format("罐[{0}]排水报警", Context.TankList[Job.TankIndex].No);
-                                LineData.LogData.Add("ALARM", 5, message);
+                                LineData.LogData.Add("ALARM", LineData.LogData.ALARM_DRAIN, message);
                                 Context.NetProxy.UploadLog(message);
                             }
                         }
@@ -215,7 +215,7 @@ namespace LineMeal.TankStates
             }
 
             Job.Speed = 0;
-            Job.OptType = 1;
+            Job.OptType = LineData.OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex);
             IsStart = false;
         }

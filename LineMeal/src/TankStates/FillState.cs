@@ -95,7 +95,7 @@ namespace LineMeal.TankStates
                 this.Job.IsFillAlarm = true;
                 this.Job.Suspend();
                 string info = string.Format("罐[{0}]注回水报警", this.Context.TankList[Job.TankIndex].No);
-                LogData.Add("ALARM", 9, info);
+                LogData.Add("ALARM", LogData.ALARM_FILL, info);
                 this.Context.NetProxy.UploadLog(info);
             }
         }

@@ -93,7 +93,7 @@ namespace LineMeal.TankStates
                     // FlyWeight is zero here, so the flush stops exactly at the target.
                     Job.FlyWeight = 0;
                     Job.OptGroup = LineData.OptGroup.Dredge.Code;
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Job.Speed = Context.Params.WaterSpeed;
                     Context.OptProxy.Work(Job.TankIndex);
                     Job.GatherOpt("开始混合疏通");
@@ -123,7 +123,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
 
                             string message = string.Format("罐[{0}]混合疏通报警", Context.TankList[Job.TankIndex].No);
-                            LineData.LogData.Add("ALARM", 13, message);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_MIX, message);
                             Context.NetProxy.UploadLog(message);
                         }
                     }
@@ -163,7 +163,7 @@ namespace LineMeal.TankStates
                     {
                         Job.OptGroup = LineData.OptGroup.Reflux.Code;
                     }
-                    Job.OptType = 0;
+                    Job.OptType = LineData.OptData.TYPE_START;
                     Job.Speed = Context.Params.BackSpeed;
                     Context.OptProxy.Work(Job.TankIndex);
                     if (Job.HasFlow())
@@ -201,7 +201,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
 
                             string message = string.Format("罐[{0}]混合报警，流量异常。", Context.TankList[Job.TankIndex].No);
-                            LineData.LogData.Add("ALARM", 13, message);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_MIX, message);
                             Context.NetProxy.UploadLog(message);
                         }
                         else if (Job.IsVltAlarm())
@@ -210,7 +210,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
 
                             string message = string.Format("罐[{0}]混合报警,变频器故障。", Context.TankList[Job.TankIndex].No);
-                            LineData.LogData.Add("ALARM", 13, message);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_MIX, message);
                             Context.NetProxy.UploadLog(message);
                         }
                         else if (isAlarmGap())
@@ -219,7 +219,7 @@ namespace LineMeal.TankStates
                             Job.Suspend();
 
                             string message = string.Format("罐[{0}]混合报警,重量变化大。", Context.TankList[Job.TankIndex].No);
-                            LineData.LogData.Add("ALARM", 13, message);
+                            LineData.LogData.Add("ALARM", LineData.LogData.ALARM_MIX, message);
                             Context.NetProxy.UploadLog(message);
                         }
                     }
@@ -265,7 +265,7 @@ namespace LineMeal.TankStates
             {
                 Job.OptGroup = LineData.OptGroup.Reflux.Code;
             }
-            Job.OptType = 1;
+            Job.OptType = LineData.OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex);
             IsStart = false;
         }

@@ -271,7 +271,7 @@ namespace LineMeal.TankStates
                 Job.Speed = branch.SpeedData.SwitchRate;
             }
             Job.OptGroup = OptGroup.OutSwitch.Code;
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
         }
@@ -364,7 +364,7 @@ namespace LineMeal.TankStates
                         p.Target = Job.NextWeight;
                     }
 
-                    Job.OptType = 0;
+                    Job.OptType = OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex, -1);
                     //循环模式
                     if (Context.IsCycle() && Job.GetBranch().CycleAllField==1)
@@ -474,7 +474,7 @@ namespace LineMeal.TankStates
                             //alarm suspned
                             Job.Suspend();
                             var content = string.Format("罐[{0}]下料报警,分路[{1}],料口[{2}]",Context.TankList[Job.TankIndex].No,Job.BranchNo[Job.WorkIndex],Job.FieldIndex+1);
-                            LogData.Add("ALARM", 4, content);
+                            LogData.Add("ALARM", LogData.ALARM_OUT, content);
                             Context.NetProxy.UploadLog(content);
                         }
                     }
@@ -514,7 +514,7 @@ namespace LineMeal.TankStates
                     {
                         p.Target = Job.NextWeight;
                     }
-                    Job.OptType = 0;
+                    Job.OptType = OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex, -1);
 
                     mIsSwitch = false;
@@ -579,7 +579,7 @@ namespace LineMeal.TankStates
                             //alarm suspned
                             Job.Suspend();
                             var content = string.Format("罐[{0}]下料报警,分路[{1}],料口[{2}]", Context.TankList[Job.TankIndex].No, Job.BranchNo[Job.WorkIndex], Job.FieldIndex + 1);
-                            LogData.Add("ALARM", 4, content);
+                            LogData.Add("ALARM", LogData.ALARM_OUT, content);
                             Context.NetProxy.UploadLog(content);
                         }
                     }
@@ -646,7 +646,7 @@ namespace LineMeal.TankStates
                     Job.OptGroup = OptGroup.Out.Code;
                 }
             }
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             //结束所有料口
             if (Context.IsCycle() && Job.GetBranch().CycleAllField == 1)

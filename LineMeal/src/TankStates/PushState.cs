@@ -158,7 +158,7 @@ namespace LineMeal.TankStates
                     Job.FlyWeight = p.FlyWeight;
                     Job.Speed = Job.CalcSpeed(p.PushWeight, 0, false);
                     Job.OptGroup = OptGroup.Push.Code;
-                    Job.OptType = 0;
+                    Job.OptType = OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex, -1);
                     // A target already set is kept, so a restarted action does not move its own
                     // target.
@@ -265,7 +265,7 @@ namespace LineMeal.TankStates
             Job.GatherOpt(string.Format("停止分路{0}推料", Job.GetBranch().No));
             Job.Speed = 0;
             Job.OptGroup = OptGroup.Push.Code;
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
             // No push runs until the next start, so no skip is offered until then.

@@ -76,7 +76,7 @@ namespace LineMeal.TankStates
                 Job.FlyWeight = 0;
                 Job.Speed = Context.Params.SupplySpeed;
                 Job.OptGroup = OptGroup.AscentWater.Code;
-                Job.OptType = 0;
+                Job.OptType = OptData.TYPE_START;
                 Context.OptProxy.Work(Job.TankIndex, -1);
                 Job.StartAscentAlarm();
             }
@@ -101,7 +101,7 @@ namespace LineMeal.TankStates
                         Job.IsStateAlarm = true;
                         Job.Suspend();
                         var msg = string.Format("罐[{0}]补回水报警", Context.TankList[Job.TankIndex].No);
-                        LogData.Add("ALARM", 11, msg);
+                        LogData.Add("ALARM", LogData.ALARM_SUPPLY, msg);
                         Context.NetProxy.UploadLog(msg);
                     }
                 }
@@ -121,7 +121,7 @@ namespace LineMeal.TankStates
         {
             Job.Speed = 0;
             Job.OptGroup = OptGroup.AscentWater.Code;
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
         }

@@ -123,7 +123,7 @@ namespace LineMeal.TankStates
                     Job.IsStateAlarm = true;
                     Job.Suspend();
                     string info = string.Format("罐[{0}]清洗管道加水报警", Context.TankList[Job.TankIndex].No);
-                    LogData.Add("ALARM", 1, info);
+                    LogData.Add("ALARM", LogData.ALARM_WATER, info);
                     Context.NetProxy.UploadLog(info);
                 }
                 return;
@@ -157,7 +157,7 @@ namespace LineMeal.TankStates
                     Job.IsStateAlarm = true;
                     Job.Suspend();
                     string info = string.Format("罐[{0}]清洗管道推水报警", Context.TankList[Job.TankIndex].No);
-                    LogData.Add("ALARM", 3, info);
+                    LogData.Add("ALARM", LogData.ALARM_PUSH, info);
                     Context.NetProxy.UploadLog(info);
                 }
             }

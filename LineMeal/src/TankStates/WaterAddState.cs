@@ -61,7 +61,7 @@ namespace LineMeal.TankStates
                 Job.IsWaterAlarm = true;
                 Job.Suspend();
                 string info = string.Format("罐[{0}]加清水报警", Context.TankList[Job.TankIndex].No);
-                LogData.Add("ALARM", 1, info);
+                LogData.Add("ALARM", LogData.ALARM_WATER, info);
                 Context.NetProxy.UploadLog(info);   
             }
         }

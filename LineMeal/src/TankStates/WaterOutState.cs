@@ -217,7 +217,7 @@ namespace LineMeal.TankStates
                     Job.Suspend();
                     // The field number is shown 1-based.
                     string info = string.Format("罐[{0}]下水报警,分路[{1}],料口[{2}]", Context.TankList[Job.TankIndex].No, Job.BranchNo[Job.WorkIndex], Job.FieldIndex + 1);
-                    LogData.Add("ALARM", 10, info);
+                    LogData.Add("ALARM", LogData.ALARM_WATER_OUT, info);
                     Context.NetProxy.UploadLog(info);
                 }
                 

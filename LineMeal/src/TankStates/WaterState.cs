@@ -266,7 +266,7 @@ namespace LineMeal.TankStates
                                 Job.IsStateAlarm = true;
                                 Job.Suspend();
                                 string msg = string.Format("罐[{0}]加回水补水报警", Context.TankList[Job.TankIndex].No);
-                                LogData.Add("ALARM", 11, msg);
+                                LogData.Add("ALARM", LogData.ALARM_SUPPLY, msg);
                                 Context.NetProxy.UploadLog(msg);
                             }
                         }
@@ -384,7 +384,7 @@ namespace LineMeal.TankStates
                                     Job.IsWaterAlarm = true;
                                     Job.Suspend();
                                     string msg = string.Format("罐[{0}]加回水报警", Context.TankList[Job.TankIndex].No);
-                                    LogData.Add("ALARM", 1, msg);
+                                    LogData.Add("ALARM", LogData.ALARM_WATER, msg);
                                     Context.NetProxy.UploadLog(msg);
                                 }
                             }
@@ -433,7 +433,7 @@ namespace LineMeal.TankStates
                                 Job.IsWaterAlarm = true;
                                 Job.Suspend();
                                 string msg = string.Format("罐[{0}]加热水报警", Context.TankList[Job.TankIndex].No);
-                                LogData.Add("ALARM", 1, msg);
+                                LogData.Add("ALARM", LogData.ALARM_WATER, msg);
                                 Context.NetProxy.UploadLog(msg);
                             }
                         }
@@ -502,7 +502,7 @@ namespace LineMeal.TankStates
                                 Job.IsWaterAlarm = true;
                                 Job.Suspend();
                                 string msg = string.Format("罐[{0}]加清水报警", Context.TankList[Job.TankIndex].No);
-                                LogData.Add("ALARM", 1, msg);
+                                LogData.Add("ALARM", LogData.ALARM_WATER, msg);
                                 Context.NetProxy.UploadLog(msg);
                             }
                         }
