@@ -254,8 +254,8 @@ namespace LineMeal.MealStates
                     DateTime.Now.Year,
                     DateTime.Now.Month,
                     DateTime.Now.Day,
-                    (int)Context.CurrentMeal.StartTime / 60,
-                    (int)Context.CurrentMeal.StartTime % 60,
+                    Context.CurrentMeal.StartTime / 60,
+                    Context.CurrentMeal.StartTime % 60,
                     0
                 );
                 Context.CurrentState = new WaitState(Context);

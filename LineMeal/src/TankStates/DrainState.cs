@@ -117,7 +117,7 @@ namespace LineMeal.TankStates
                     {
                         // Ascent and fast drains target AscentLocation minus DrainLocation on the
                         // return-water scale and use the ascent alarm instead of the tank alarm.
-                        Job.NextWeight = Job.GetAdvance().AscentLocation - Job.GetAdvance().DrainLocation; ;
+                        Job.NextWeight = Job.GetAdvance().AscentLocation - Job.GetAdvance().DrainLocation;
                         Job.OptGroup = LineData.OptGroup.AscentDrain.Code;
                         mIsAscent = true;
                     }

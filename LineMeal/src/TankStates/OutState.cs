@@ -101,11 +101,11 @@ namespace LineMeal.TankStates
 
                         // The new weight is the total rounded to 100 g plus the correction. For
                         // example, a total of 5040 g with a diff of 0.2 gives 5000 + 200 = 5200.
-                        branch.FieldList[Job.FieldIndex].Weight = Math.Round((double)branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100 + diff * 1000;
+                        branch.FieldList[Job.FieldIndex].Weight = Math.Round(branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100 + diff * 1000;
                     }
                     else
                     {
-                        branch.FieldList[Job.FieldIndex].Weight = Math.Round((double)branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100;
+                        branch.FieldList[Job.FieldIndex].Weight = Math.Round(branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100;
                     }
                 }
             }
