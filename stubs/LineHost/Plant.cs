@@ -320,7 +320,7 @@ namespace LineHost
             mPlant.Command(mContext.TankList[tankIndex], optGroup, isStart);
         }
 
-        public bool Port(int tankNo, int fieldIndex)
+        public bool Port(int tankIndex, int fieldIndex)
         {
             return true;
         }

@@ -175,7 +175,7 @@ namespace Line.Tests
                 mOpt.Work(tankIndex, branchIndex);
             }
 
-            public bool Port(int tankNo, int fieldIndex) => mOpt.Port(tankNo, fieldIndex);
+            public bool Port(int tankIndex, int fieldIndex) => mOpt.Port(tankIndex, fieldIndex);
             public void StartStir(int tankIndex, bool isTransport = false) => mOpt.StartStir(tankIndex, isTransport);
             public void StopStir(int tankIndex) => mOpt.StopStir(tankIndex);
             public bool IsStir(int tankIndex) => mOpt.IsStir(tankIndex);

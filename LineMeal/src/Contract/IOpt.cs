@@ -14,9 +14,9 @@ namespace LineMeal.Contract
         /// <summary>
         /// 支管端口处理
         /// </summary>
-        /// <param name="tankNo">罐编号</param>
+        /// <param name="tankIndex">罐序号</param>
         /// <param name="fieldIndex">字段序列,-1初始状态</param>
-        bool Port(int tankNo, int fieldIndex);
+        bool Port(int tankIndex, int fieldIndex);
         /// <summary>
         /// 罐搅拌启动.
         /// </summary>
