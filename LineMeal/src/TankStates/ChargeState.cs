@@ -19,18 +19,18 @@ namespace LineMeal.TankStates
         /// <summary>
         /// 换塔时间
         /// </summary>
-        private DateTime mSwtichTime;
+        private DateTime mSwitchTime;
 
         /// <summary>
         /// Index into TowerList of the tower to open once the switch delay has passed.
         /// </summary>
-        private int mToSwtichIndex;
+        private int mToSwitchIndex;
 
         /// <summary>
         /// True once the tower chosen is the last one needed; until then, reaching the weight only
         /// pauses charging for the next switch.
         /// </summary>
-        private bool mSwtichEnd;
+        private bool mSwitchEnd;
         /// <summary>
         /// 换塔之前重量
         /// </summary>
@@ -108,7 +108,7 @@ namespace LineMeal.TankStates
                     {
                         charge = switchWeight + Job.GetPlan().FeedWeight;
                         toSwitch = i;
-                        mSwtichEnd = true;
+                        mSwitchEnd = true;
                     }
                     else
                     {
@@ -129,7 +129,7 @@ namespace LineMeal.TankStates
                         if (totalPer >= 100 || i == Context.TowerList.FindLastIndex(t => Context.CurrentMeal.SwitchList.Any(w => w.TowerId == t.Id && w.Percent != 0)))
                         {
                             charge = switchWeight + Job.GetPlan().FeedWeight;
-                            mSwtichEnd = true;
+                            mSwitchEnd = true;
                             toSwitch = i;
                         }
                         else
@@ -168,8 +168,8 @@ namespace LineMeal.TankStates
             else
             {
                 Job.IsSwitch = true;
-                mToSwtichIndex = toSwitch;
-                mSwtichTime = DateTime.Now.AddSeconds(Context.Params.SwitchDelay);
+                mToSwitchIndex = toSwitch;
+                mSwitchTime = DateTime.Now.AddSeconds(Context.Params.SwitchDelay);
             }
 
             return charge;
@@ -232,7 +232,7 @@ namespace LineMeal.TankStates
                     {
                         Job.Speed = Context.Params.BackSpeed;
                         Job.OptGroup = OptGroup.Reflux.Code;
-                        Job.OptType = 0;
+                        Job.OptType = OptData.TYPE_START;
                         Context.OptProxy.Work(Job.TankIndex, -1);
                     }
                     //开始加料
@@ -247,7 +247,7 @@ namespace LineMeal.TankStates
                         {
                             Job.OptGroup = OptGroup.Charge.Code;
                         }
-                        Job.OptType = 0;
+                        Job.OptType = OptData.TYPE_START;
                         Context.OptProxy.Work(Job.TankIndex, -1);
                     }
                     
@@ -266,13 +266,13 @@ namespace LineMeal.TankStates
                         // two second pause.
                         if (Context.IsImitated)
                         {
-                            mSwtichTime = DateTime.Now;
+                            mSwitchTime = DateTime.Now;
                             Thread.Sleep(2000);
                         }
                         //到时间开塔门
-                        if (mSwtichTime < DateTime.Now)
+                        if (mSwitchTime < DateTime.Now)
                         {
-                            Context.DeviceProxy.OpenTower(Context.TowerList[mToSwtichIndex]);
+                            Context.DeviceProxy.OpenTower(Context.TowerList[mToSwitchIndex]);
                             if (Context.OptProxy.IsTestWater())
                             {
                                 Job.OptGroup = OptGroup.Water.Code;
@@ -282,7 +282,7 @@ namespace LineMeal.TankStates
                             {
                                 Job.OptGroup = OptGroup.Charge.Code;
                             }
-                            Job.OptType = 0;
+                            Job.OptType = OptData.TYPE_START;
                             Context.OptProxy.Work(Job.TankIndex, -1);
                             Job.IsSwitch = false;
                         }
@@ -317,7 +317,7 @@ namespace LineMeal.TankStates
 
                         // While more towers are still to come, the job stays in charge, and
                         // IsStart false makes the next cycle pick the next tower.
-                        if (Context.CurrentMeal.ChargeSwitch == 1 && Context.Params.ChargeSwitch && !mSwtichEnd)
+                        if (Context.CurrentMeal.ChargeSwitch == 1 && Context.Params.ChargeSwitch && !mSwitchEnd)
                         {
                             return;
                         }
@@ -330,18 +330,18 @@ namespace LineMeal.TankStates
                             {
                                 Job.Speed = 0;
                                 Job.OptGroup = OptGroup.Reflux.Code;
-                                Job.OptType = 1;
+                                Job.OptType = OptData.TYPE_STOP;
                                 Context.OptProxy.Work(Job.TankIndex, -1);
                             }
 
                         }
                         // The final mark gives the real feed weight in grams; ForageData gets it
                         // in kilograms.
-                        var realT = Context.MarkWeight(Job.TankIndex);
+                        var realFeed = Context.MarkWeight(Job.TankIndex);
 
-                        ForageData.AddOne(realT / 1000.0);
+                        ForageData.AddOne(realFeed / 1000.0);
 
-                        Job.GetPlan().RealFeedWeight = realT;
+                        Job.GetPlan().RealFeedWeight = realFeed;
                         Job.GetPlan().ChargeTarget = Job.NextWeight;
                         Job.GetPlan().ChargeReach = Job.GetWeightG();
 
@@ -353,13 +353,13 @@ namespace LineMeal.TankStates
                     }
                     else
                     {
-                        if (Job.IsAlarm(Context.Params.ChargeAlram))
+                        if (Job.IsAlarm(Context.Params.ChargeAlarm))
                         {
                             //alarm
                             Job.IsChargeAlarm = true;
                             Job.Suspend();
                             var content = string.Format("罐[{0}]加料报警", Context.TankList[Job.TankIndex].No);
-                            LogData.Add("ALARM", 2, content);
+                            LogData.Add("ALARM", LogData.ALARM_CHARGE, content);
                             Context.NetProxy.UploadLog(content);
                         }
                         else if (Job.IsVltAlarm())
@@ -367,7 +367,7 @@ namespace LineMeal.TankStates
                             Job.IsChargeAlarm = true;
                             Job.Suspend();
                             var content = string.Format("罐[{0}]加料报警,变频器故障。", Context.TankList[Job.TankIndex].No);
-                            LogData.Add("ALARM", 2, content);
+                            LogData.Add("ALARM", LogData.ALARM_CHARGE, content);
                             Context.NetProxy.UploadLog(content);
                         }
                     }
@@ -404,7 +404,7 @@ namespace LineMeal.TankStates
             {
                 Job.OptGroup = OptGroup.Charge.Code;
             }
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             //保存设备故障
             var err = Job.OptError;
@@ -413,7 +413,7 @@ namespace LineMeal.TankStates
             {
                 Job.Speed = 0;
                 Job.OptGroup = OptGroup.Reflux.Code;
-                Job.OptType = 1;
+                Job.OptType = OptData.TYPE_STOP;
                 Context.OptProxy.Work(Job.TankIndex, -1);
             }
 

@@ -83,10 +83,10 @@ namespace LineMeal.TankStates
             //更改下料重量
             if (!Context.Params.OutStat && branch.FieldList[Job.FieldIndex].TotalWeight > 0)
             {
-                // Weight counts down as feed is dosed, so poor is what is left versus the total in
+                // Weight counts down as feed is dosed, so gap is what is left versus the total in
                 // grams.
-                var poor = branch.FieldList[Job.FieldIndex].Weight - branch.FieldList[Job.FieldIndex].TotalWeight;
-                if (poor <= Context.Params.MistakeStat * 1000 && poor >= -Context.Params.MistakeStat * 1000)
+                var gap = branch.FieldList[Job.FieldIndex].Weight - branch.FieldList[Job.FieldIndex].TotalWeight;
+                if (gap <= Context.Params.MistakeStat * 1000 && gap >= -Context.Params.MistakeStat * 1000)
                 {
                     //上位机纠错值
                     if (Context.Params.OutCorrect!=0)
@@ -101,11 +101,11 @@ namespace LineMeal.TankStates
 
                         // The new weight is the total rounded to 100 g plus the correction. For
                         // example, a total of 5040 g with a diff of 0.2 gives 5000 + 200 = 5200.
-                        branch.FieldList[Job.FieldIndex].Weight = Math.Round((double)branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100 + diff * 1000;
+                        branch.FieldList[Job.FieldIndex].Weight = Math.Round(branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100 + diff * 1000;
                     }
                     else
                     {
-                        branch.FieldList[Job.FieldIndex].Weight = Math.Round((double)branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100;
+                        branch.FieldList[Job.FieldIndex].Weight = Math.Round(branch.FieldList[Job.FieldIndex].TotalWeight / 100) * 100;
                     }
                 }
             }
@@ -190,7 +190,7 @@ namespace LineMeal.TankStates
         /// </summary>
         /// <param name="advance"></param>
         /// <param name="fd"></param>
-        private void changeAscnetWeight(BranchAdvance advance, FieldAdvance fd)
+        private void changeAscentWeight(BranchAdvance advance, FieldAdvance fd)
         {
             // Ascent mode books the change from the ascent scale, scaled like water.
             var weight = Context.MarkAscentWeight(Job.TankIndex) * Context.FeedWaterScale;
@@ -271,7 +271,7 @@ namespace LineMeal.TankStates
                 Job.Speed = branch.SpeedData.SwitchRate;
             }
             Job.OptGroup = OptGroup.OutSwitch.Code;
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             IsStart = false;
         }
@@ -364,7 +364,7 @@ namespace LineMeal.TankStates
                         p.Target = Job.NextWeight;
                     }
 
-                    Job.OptType = 0;
+                    Job.OptType = OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex, -1);
                     //循环模式
                     if (Context.IsCycle() && Job.GetBranch().CycleAllField==1)
@@ -474,7 +474,7 @@ namespace LineMeal.TankStates
                             //alarm suspned
                             Job.Suspend();
                             var content = string.Format("罐[{0}]下料报警,分路[{1}],料口[{2}]",Context.TankList[Job.TankIndex].No,Job.BranchNo[Job.WorkIndex],Job.FieldIndex+1);
-                            LogData.Add("ALARM", 4, content);
+                            LogData.Add("ALARM", LogData.ALARM_OUT, content);
                             Context.NetProxy.UploadLog(content);
                         }
                     }
@@ -514,7 +514,7 @@ namespace LineMeal.TankStates
                     {
                         p.Target = Job.NextWeight;
                     }
-                    Job.OptType = 0;
+                    Job.OptType = OptData.TYPE_START;
                     Context.OptProxy.Work(Job.TankIndex, -1);
 
                     mIsSwitch = false;
@@ -546,13 +546,13 @@ namespace LineMeal.TankStates
                         });
                         while (!stop.IsCompleted)
                         {
-                            changeAscnetWeight(advance,fd);
+                            changeAscentWeight(advance,fd);
                         }
                         if (stop.IsError)
                         {
                             throw stop.Error;
                         }
-                        changeAscnetWeight(advance, fd);
+                        changeAscentWeight(advance, fd);
                         if (Job.OptError > 0)
                         {
                             Job.Suspend();
@@ -570,7 +570,7 @@ namespace LineMeal.TankStates
                     }
                     else
                     {
-                        changeAscnetWeight(advance, fd);
+                        changeAscentWeight(advance, fd);
                         var gapSpeed = Job.GetBranch().FieldList[Job.FieldIndex].GapSpeed;
                         Job.ChangeAscentSpeed(Job.GetAscentWeightG() - Job.NextWeight, gapSpeed);
                         if (Job.IsAscentAlarm(Context.Params.OutAlarm))
@@ -579,7 +579,7 @@ namespace LineMeal.TankStates
                             //alarm suspned
                             Job.Suspend();
                             var content = string.Format("罐[{0}]下料报警,分路[{1}],料口[{2}]", Context.TankList[Job.TankIndex].No, Job.BranchNo[Job.WorkIndex], Job.FieldIndex + 1);
-                            LogData.Add("ALARM", 4, content);
+                            LogData.Add("ALARM", LogData.ALARM_OUT, content);
                             Context.NetProxy.UploadLog(content);
                         }
                     }
@@ -646,7 +646,7 @@ namespace LineMeal.TankStates
                     Job.OptGroup = OptGroup.Out.Code;
                 }
             }
-            Job.OptType = 1;
+            Job.OptType = OptData.TYPE_STOP;
             Context.OptProxy.Work(Job.TankIndex, -1);
             //结束所有料口
             if (Context.IsCycle() && Job.GetBranch().CycleAllField == 1)
