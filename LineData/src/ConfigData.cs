@@ -166,7 +166,7 @@ namespace LineData
             // matching.
             List<ConfigModel> list = new List<ConfigModel>
                                   {
-                                          new ConfigModel {Key = DB_VERSION, Value = 75.ToString()},
+                                          new ConfigModel {Key = DB_VERSION, Value = DataManager.VERSON_NO.ToString()},
 
                                           new ConfigModel {Key = WATER_SPEED, Value = "30"},
                                           new ConfigModel {Key = BACK_SPEED, Value = "50"},
@@ -212,7 +212,7 @@ namespace LineData
 
                                           new ConfigModel {Key = SETTING_PWD, Value = "06251112"},
 
-                                          new ConfigModel {Key = PUSH_STYLE, Value = 0.ToString()},
+                                          new ConfigModel {Key = PUSH_STYLE, Value = PUSH_TANK.ToString()},
 
                                           new ConfigModel {Key = NET_USERNAME, Value = ""},
 

@@ -668,7 +668,7 @@ namespace LineData
             //料称重方式
             if (ver < 16)
             {
-                ConfigData.AddOne("MEAL_EXPORT_TYPE", 0.ToString());
+                ConfigData.AddOne("MEAL_EXPORT_TYPE", ConfigData.EXPORT_NONE.ToString());
             }
 
             //料数据清理
@@ -2601,7 +2601,7 @@ namespace LineData
                 db.Ado.ExecuteCommand("UPDATE config set value = value2; ");
                 //UI
                 ConfigData.AddOne("ROOM_FEED", "");
-                ConfigData.AddOne("FEED_STYLE", 0.ToString());
+                ConfigData.AddOne("FEED_STYLE", ConfigData.FEED_STYLE_NORMAL.ToString());
                 ConfigData.AddOne("USER_FEED", false.ToString());
             }
 
@@ -2616,7 +2616,7 @@ namespace LineData
             if (ver < 63)
             {
                 ConfigData.AddOne("BRANCH_SUB", false.ToString());//永久开启，没有辅助
-                ConfigData.AddOne("BRANCH_SUB_STATUS", 0.ToString());//恒通&物理
+                ConfigData.AddOne("BRANCH_SUB_STATUS", ConfigData.FEED_STYLE_NORMAL.ToString());//恒通&物理
             }
 
             //料质量列表的百分比更改成100% 避免饲喂恒通

@@ -67,7 +67,7 @@ namespace LineData
         /// </summary>
         public static void CloseAllStir() {
             GetDb().Updateable<DosingModel>().SetColumns(t => new DosingModel {
-                StirStatus = 0
+                StirStatus = STATUS_CLOSE
             }).Where(t => true).ExecuteCommand();
         }
     }

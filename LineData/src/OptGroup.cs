@@ -318,13 +318,13 @@ namespace LineData
                 // PUSH_STYLE must parse as an integer or int.Parse throws; 1 adds the ascent
                 // variants, 2 the fast variants, and any other value, such as 0, adds neither set.
                 var pushType = int.Parse(pipeConfig["PUSH_STYLE"].ToString());
-                if (pushType == 1)
+                if (pushType == ConfigData.PUSH_ASCENT)
                 {
                     dic.Add(AscentOut.Name, AscentOut.Code);
                     dic.Add(AscentDrain.Name, AscentDrain.Code);
                     dic.Add(AscentFill.Name, AscentFill.Code);
                 }
-                else if (pushType == 2)
+                else if (pushType == ConfigData.PUSH_FAST)
                 {
                     dic.Add(FastOut.Name, FastOut.Code);
                     dic.Add(FastDrain.Name, FastDrain.Code);
@@ -538,7 +538,7 @@ namespace LineData
 
                 //推料指令
                 var pushType = int.Parse(pipeConfig["PUSH_STYLE"].ToString());
-                if (pushType == 1)
+                if (pushType == ConfigData.PUSH_ASCENT)
                 {
                     if (config["OP-" + AscentOut.Code].ToString() == "1")
                     {
@@ -553,7 +553,7 @@ namespace LineData
                         dic.Add(AscentFill.Name, AscentFill.Code);
                     }
                 }
-                else if (pushType == 2)
+                else if (pushType == ConfigData.PUSH_FAST)
                 {
                     if (config["OP-" + FastOut.Code].ToString() == "1")
                     {

@@ -73,7 +73,7 @@ namespace LineData
         /// </summary>
         public static void CloseAllStir() {
             GetDb().Updateable<PicklingModel>().SetColumns(t => new PicklingModel {
-                StirStatus = 0
+                StirStatus = STATUS_CLOSE
             }).Where(t => true).ExecuteCommand();
         }
     }

@@ -86,7 +86,7 @@ namespace LineData
         public static TowerModel GetByChecked(int tankId)
         {
             return GetDb().Queryable<TowerModel, TowerTankRelation>((w, t) => new JoinQueryInfos(JoinType.Left, w.Id == t.TowerId))
-                    .Where((w, t) => t.TankId == tankId && w.Status == 1).First();
+                    .Where((w, t) => t.TankId == tankId && w.Status == STATUS_OPEN).First();
         }
 
         /// <summary>
