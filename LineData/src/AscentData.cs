@@ -126,11 +126,11 @@ namespace LineData
         /// 设置中转罐回流标记
         /// </summary>
         /// <param name="id"></param>
-        /// <param name="transportSecond"></param>
-        public static void ChangeTransportReflux(int id, int transportSecond)
+        /// <param name="transportReflux"></param>
+        public static void ChangeTransportReflux(int id, int transportReflux)
         {
             GetDb().Updateable<AscentModel>()
-                .SetColumns(t => new AscentModel { TransportReflux = transportSecond })
+                .SetColumns(t => new AscentModel { TransportReflux = transportReflux })
                 .Where(t => t.Id == id).ExecuteCommand();
         }
 

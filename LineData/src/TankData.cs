@@ -19,8 +19,8 @@ namespace LineData
         {
             // Tanks come back ordered by their group's No first, then by their own No; a tank
             // whose GroupId matches no group still appears through the left join.
-            SqlSugarClient drb = GetDb();
-            return drb.Queryable<TankModel, TankGroupModel>((w, t) => new JoinQueryInfos(
+            SqlSugarClient db = GetDb();
+            return db.Queryable<TankModel, TankGroupModel>((w, t) => new JoinQueryInfos(
                        JoinType.Left, w.GroupId == t.Id
                    )).OrderBy((w, t) => t.No).OrderBy((w, t) => w.No).ToList();
         }
@@ -47,12 +47,12 @@ namespace LineData
         /// </summary>
         public static List<TankModel> GetList(List<int> gids)
         {
-            SqlSugarClient drb = GetDb();
+            SqlSugarClient db = GetDb();
             // Null gids means no group filter; an empty list matches no tank at all.
             bool all = (gids == null);
             // The projection copies tank columns and takes GroupNo from the joined group; a column
             // left out here stays at its default on the returned models.
-            List<TankModel> lst = drb.Queryable<TankModel,TankGroupModel>((w,t) => new JoinQueryInfos(
+            List<TankModel> lst = db.Queryable<TankModel,TankGroupModel>((w,t) => new JoinQueryInfos(
                         JoinType.Left, w.GroupId == t.Id
                     )).OrderBy((w, t) => t.No).OrderBy((w, t) => w.No)
                     .Where((w, t) => all || gids.Contains(w.GroupId))
@@ -115,12 +115,12 @@ namespace LineData
                 // null.
                 if (item.AscentId != 0)
                 {
-                    item.Ascent = drb.Queryable<AscentModel>().Where(t => t.Id == item.AscentId).First();
+                    item.Ascent = db.Queryable<AscentModel>().Where(t => t.Id == item.AscentId).First();
                 }
 
                 if (item.FermentId != 0)
                 {
-                    item.Ferment = drb.Queryable<FermentModel>().Where(t => t.Id == item.FermentId).First();
+                    item.Ferment = db.Queryable<FermentModel>().Where(t => t.Id == item.FermentId).First();
 
                     if (item.Ferment != null)
                     {
@@ -129,21 +129,21 @@ namespace LineData
                         // is this tank.
                         if (item.Ferment.IsLotIn == 1 || item.Ferment.IsLotOut == 1 || item.Ferment.IsLotWater == 1)
                         {
-                            item.FermentList = drb.Queryable<FermentModel>().Where(t => t.TankId == item.Id).ToList();
+                            item.FermentList = db.Queryable<FermentModel>().Where(t => t.TankId == item.Id).ToList();
                         }
                     }
                 }
 
                 if (item.DosingId != 0)
                 {
-                    item.Dosing = drb.Queryable<DosingModel>().Where(t => t.Id == item.DosingId).First();
+                    item.Dosing = db.Queryable<DosingModel>().Where(t => t.Id == item.DosingId).First();
                 }
 
                 // Only this link is tested with > 0, so a negative PicklingId skips the lookup the
                 // same way 0 does.
                 if (item.PicklingId > 0)
                 {
-                    item.Pickling = drb.Queryable<PicklingModel>().Where(t => t.Id == item.PicklingId).First();
+                    item.Pickling = db.Queryable<PicklingModel>().Where(t => t.Id == item.PicklingId).First();
                 }
             }
 

@@ -47,14 +47,14 @@ namespace LineData
         /// </summary>
         public static int AddOne(TankGroupModel data)
         {
-            SqlSugarClient drb = GetDb();
+            SqlSugarClient db = GetDb();
             // A No of 0 means "pick one": the next number after the highest stored, for example 7
             // when the highest is 6, or 1 on an empty table.
             if (data.No == 0)
             {
                 // Reading the maximum and inserting are two separate statements, so two adds at
                 // once can get the same No.
-                int no = drb.Queryable<TankGroupModel>().Max(t => t.No);
+                int no = db.Queryable<TankGroupModel>().Max(t => t.No);
 
                 if (no == 0)
                 {
@@ -65,7 +65,7 @@ namespace LineData
                     data.No = no + 1;
                 }
             }
-            return drb.Insertable(data).ExecuteReturnIdentity();
+            return db.Insertable(data).ExecuteReturnIdentity();
         }
 
         /// <summary>
