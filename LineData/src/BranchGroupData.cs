@@ -21,7 +21,7 @@ namespace LineData
 		    var db = GetDb();
 			// Left join so a group whose TankGroupId matches no tank group is still listed.
 			// TankGroupNo is then left at its default.
-			var result = db.Queryable<BranchGroupModel, TankGroupModel>((w, t) => new JoinQueryInfos(JoinType.Left,
+			return db.Queryable<BranchGroupModel, TankGroupModel>((w, t) => new JoinQueryInfos(JoinType.Left,
 				w.TankGroupId == t.Id))
 				.OrderBy((w, t) => w.No)
 				.Select<BranchGroupModel>((w, t) => new BranchGroupModel()
@@ -45,8 +45,6 @@ namespace LineData
 					LinkLoopNum2 = w.LinkLoopNum2
 				})
 				.ToList();
-
-			return result;
 	    }
 
 		/// <summary>
@@ -102,10 +100,7 @@ namespace LineData
 
 		    // The new row is written with the TankGroupId chosen above and returns the generated
 		    // identity.
-		    int id = db.Insertable<BranchGroupModel>(data).ExecuteReturnIdentity();
-
-		    return id;
-
+		    return db.Insertable<BranchGroupModel>(data).ExecuteReturnIdentity();
 	    }
 
 		/// <summary>

@@ -3380,8 +3380,7 @@ namespace LineData
             //版本号单独处理
             if (ver != VERSON_NO)
             {
-                var chanKey = "DB_VERSION";
-                ConfigData.UpdateValue(chanKey, VERSON_NO.ToString());
+                ConfigData.UpdateValue("DB_VERSION", VERSON_NO.ToString());
             }
 
         }
@@ -3393,13 +3392,12 @@ namespace LineData
         /// <returns></returns>
         public static SqlSugarClient GetDb()
         {
-            SqlSugarClient db = new SqlSugarClient(new ConnectionConfig()
+            return new SqlSugarClient(new ConnectionConfig()
             {
                 ConnectionString = ConnectString,
                 DbType = DbType.Sqlite, //设置数据库类型
                 IsAutoCloseConnection = true, //自动释放数据务，如果存在事务，在事务结束后释放
             });
-            return db;
         }
     }
 }

@@ -220,8 +220,7 @@ namespace LineData
         {
             // Sorted by Day so callers get the schedule in age order. The column is named by a
             // string here, so renaming the Day property must also change this text.
-            var list = GetDb().Queryable<LineData.Models.FeedModel>().Where(t => t.Group == group).OrderBy("Day").ToList();
-            return list;
+            return GetDb().Queryable<LineData.Models.FeedModel>().Where(t => t.Group == group).OrderBy("Day").ToList();
         }
 
         /// <summary>
@@ -325,8 +324,7 @@ namespace LineData
         {
             // Returns the row with the highest Day in the group, or null when the group has no
             // rows.
-            var data = GetDb().Queryable<LineData.Models.FeedModel>().Where(t => t.Group == group).OrderBy(t => t.Day, OrderByType.Desc).First();
-            return data;            
+            return GetDb().Queryable<LineData.Models.FeedModel>().Where(t => t.Group == group).OrderBy(t => t.Day, OrderByType.Desc).First();
         }
     }
 }
