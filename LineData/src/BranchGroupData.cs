@@ -148,7 +148,7 @@ namespace LineData
 		/// </summary>
 		/// <param name="id"></param>
 		/// <returns></returns>
-		public static bool HasR(int id)
+		public static bool HasRelation(int id)
 	    {
 		    // True while any branch still points at this group. The delete method above does not
 		    // check this itself.

@@ -79,7 +79,7 @@ namespace LineData
         /// <summary>
         /// 有引用
         /// </summary>
-        public static bool HasR(int id)
+        public static bool HasRelation(int id)
         {
             // A tank group counts as in use when any branch group names it in TankGroupId;
             // DeleteOne does not run this check itself.

@@ -111,7 +111,7 @@ namespace Line.Tests
             Assert.Equal(300, got.FieldList[1].GapWeight);
             Assert.Equal(1, got.Group.TankGroupNo);
             Assert.Equal(1, BranchGroupData.GetList().Single().TankGroupNo);
-            Assert.True(BranchGroupData.HasR(bg));
+            Assert.True(BranchGroupData.HasRelation(bg));
             Assert.False(ComData.CanDel(com, ComData.TYPE_BRANCH));
 
             // a branch whose group, or whose group's tank group, is gone still lists, with defaults
