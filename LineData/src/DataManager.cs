@@ -668,7 +668,7 @@ namespace LineData
             //料称重方式
             if (ver < 16)
             {
-                ConfigData.AddOne("MEAL_EXPORT_TYPE", 0.ToString());
+                ConfigData.AddOne("MEAL_EXPORT_TYPE", ConfigData.EXPORT_NONE.ToString());
             }
 
             //料数据清理
@@ -2601,7 +2601,7 @@ namespace LineData
                 db.Ado.ExecuteCommand("UPDATE config set value = value2; ");
                 //UI
                 ConfigData.AddOne("ROOM_FEED", "");
-                ConfigData.AddOne("FEED_STYLE", 0.ToString());
+                ConfigData.AddOne("FEED_STYLE", ConfigData.FEED_STYLE_NORMAL.ToString());
                 ConfigData.AddOne("USER_FEED", false.ToString());
             }
 
@@ -2616,7 +2616,7 @@ namespace LineData
             if (ver < 63)
             {
                 ConfigData.AddOne("BRANCH_SUB", false.ToString());//永久开启，没有辅助
-                ConfigData.AddOne("BRANCH_SUB_STATUS", 0.ToString());//恒通&物理
+                ConfigData.AddOne("BRANCH_SUB_STATUS", ConfigData.FEED_STYLE_NORMAL.ToString());//恒通&物理
             }
 
             //料质量列表的百分比更改成100% 避免饲喂恒通
@@ -3380,8 +3380,7 @@ namespace LineData
             //版本号单独处理
             if (ver != VERSON_NO)
             {
-                var chanKey = "DB_VERSION";
-                ConfigData.UpdateValue(chanKey, VERSON_NO.ToString());
+                ConfigData.UpdateValue("DB_VERSION", VERSON_NO.ToString());
             }
 
         }
@@ -3393,13 +3392,12 @@ namespace LineData
         /// <returns></returns>
         public static SqlSugarClient GetDb()
         {
-            SqlSugarClient db = new SqlSugarClient(new ConnectionConfig()
+            return new SqlSugarClient(new ConnectionConfig()
             {
                 ConnectionString = ConnectString,
                 DbType = DbType.Sqlite, //设置数据库类型
                 IsAutoCloseConnection = true, //自动释放数据务，如果存在事务，在事务结束后释放
             });
-            return db;
         }
     }
 }
