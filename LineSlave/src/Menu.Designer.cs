@@ -22,7 +22,7 @@ namespace LineSlave.UI
             this.vFeed = new System.Windows.Forms.Panel();
             this.vHistory = new System.Windows.Forms.Panel();
             this.vStatic = new System.Windows.Forms.Panel();
-            this.vSettting = new System.Windows.Forms.Panel();
+            this.vSetting = new System.Windows.Forms.Panel();
             this.vExit = new System.Windows.Forms.Panel();
             this.label8 = new System.Windows.Forms.Label();
             this.pictureBox8 = new System.Windows.Forms.PictureBox();
@@ -39,7 +39,7 @@ namespace LineSlave.UI
             this.vContent.Controls.Add(this.vFeed);
             this.vContent.Controls.Add(this.vHistory);
             this.vContent.Controls.Add(this.vStatic);
-            this.vContent.Controls.Add(this.vSettting);
+            this.vContent.Controls.Add(this.vSetting);
             this.vContent.Controls.Add(this.vExit);
             this.vContent.Dock = System.Windows.Forms.DockStyle.Fill;
             this.vContent.Location = new System.Drawing.Point(0, 0);
@@ -115,17 +115,17 @@ namespace LineSlave.UI
             this.vStatic.Visible = false;
             this.vStatic.Click += new System.EventHandler(this.vStatic_Click);
             // 
-            // vSettting
+            // vSetting
             // 
-            this.vSettting.BackgroundImage = global::LineSlave.Properties.Resources.config;
-            this.vSettting.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.vSettting.Location = new System.Drawing.Point(865, 459);
-            this.vSettting.Margin = new System.Windows.Forms.Padding(53);
-            this.vSettting.Name = "vSettting";
-            this.vSettting.Size = new System.Drawing.Size(300, 300);
-            this.vSettting.TabIndex = 14;
-            this.vSettting.Visible = false;
-            this.vSettting.Click += new System.EventHandler(this.vSettting_Click);
+            this.vSetting.BackgroundImage = global::LineSlave.Properties.Resources.config;
+            this.vSetting.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.vSetting.Location = new System.Drawing.Point(865, 459);
+            this.vSetting.Margin = new System.Windows.Forms.Padding(53);
+            this.vSetting.Name = "vSetting";
+            this.vSetting.Size = new System.Drawing.Size(300, 300);
+            this.vSetting.TabIndex = 14;
+            this.vSetting.Visible = false;
+            this.vSetting.Click += new System.EventHandler(this.vSetting_Click);
             // 
             // vExit
             // 
@@ -179,7 +179,7 @@ namespace LineSlave.UI
         private System.Windows.Forms.Panel vFeed;
         private System.Windows.Forms.Panel vHistory;
         private System.Windows.Forms.Panel vStatic;
-        private System.Windows.Forms.Panel vSettting;
+        private System.Windows.Forms.Panel vSetting;
         private System.Windows.Forms.Panel vExit;
     }
 }

@@ -65,7 +65,7 @@ namespace LineSlave.UI
 
         }
 
-        private void vSettting_Click(object sender, EventArgs e)
+        private void vSetting_Click(object sender, EventArgs e)
         {
             // ShowDialog blocks until the dialog closes. open turns true only when Ok fires, so
             // closing the dialog any other way leaves the page unchanged.
@@ -86,7 +86,7 @@ namespace LineSlave.UI
 
         public void SetSetting(bool visible)
         {
-            this.vSettting.Visible = visible;
+            this.vSetting.Visible = visible;
         }
 
         public void CloseExit()

@@ -175,7 +175,7 @@ namespace Line.Tests
             {
                 main.Show();
                 call(main, "vMain_Click");
-                var settings = main.Controls.Find("vSettting", true).Single();
+                var settings = main.Controls.Find("vSetting", true).Single();
                 for (int i = 0; i < 5; i++)
                 {
                     call(main, "vTime_Click");
