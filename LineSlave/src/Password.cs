@@ -18,13 +18,13 @@ namespace LineSlave.UI
         }
 
         string mPwd;
-        string mFrom = string.Empty;
+        string mInput = string.Empty;
 
         private void vOk_Click(object sender, EventArgs e)
         {
             // A wrong entry does nothing and leaves the dialog open. The caller closes it from its
             // Ok handler.
-            if (this.mFrom == this.mPwd)
+            if (this.mInput == this.mPwd)
             {
                 this.Ok?.Invoke();
             }
@@ -39,9 +39,9 @@ namespace LineSlave.UI
             key.SetTextMode(true, true, string.Empty);
             key.TextOk += (w, t) =>
             {
-                this.mFrom = t.ToString();
-                // The label shows one dot per character. The entry itself is kept only in mFrom.
-                this.vPassword.Text = string.Empty.PadLeft(this.mFrom.Length, '●');
+                this.mInput = t.ToString();
+                // The label shows one dot per character. The entry itself is kept only in mInput.
+                this.vPassword.Text = string.Empty.PadLeft(this.mInput.Length, '●');
                 key.Close();
             };
             key.ShowDialog();

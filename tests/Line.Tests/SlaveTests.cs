@@ -227,14 +227,14 @@ namespace Line.Tests
                 bool ok = false;
                 form.Ok += () => ok = true;
                 call(form, "Password_Load");
-                var from = typeof(Password).GetField("mFrom", PRIVATE);
+                var input = typeof(Password).GetField("mInput", PRIVATE);
 
                 call(form, "vOk_Click");
-                from.SetValue(form, "12345678");
+                input.SetValue(form, "12345678");
                 call(form, "vOk_Click");
                 Assert.False(ok);
 
-                from.SetValue(form, ConfigData.GetOne(ConfigData.SETTING_PWD));
+                input.SetValue(form, ConfigData.GetOne(ConfigData.SETTING_PWD));
                 call(form, "vOk_Click");
                 Assert.True(ok);
             }
