@@ -56,7 +56,7 @@ namespace LineSlave.UI
         {
             // This is read on every load, so a changed password applies to the next Password
             // instance shown.
-            this.mPwd = LineData.ConfigData.GetOne("SETTING_PWD");
+            this.mPwd = LineData.ConfigData.GetOne(LineData.ConfigData.SETTING_PWD);
         }
     }
 }
