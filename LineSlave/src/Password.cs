@@ -39,7 +39,7 @@ namespace LineSlave.UI
             key.SetTextMode(true, true, string.Empty);
             key.TextOk += (w, t) =>
             {
-                this.mInput = t.ToString();
+                this.mInput = t;
                 // The label shows one dot per character. The entry itself is kept only in mInput.
                 this.vPassword.Text = string.Empty.PadLeft(this.mInput.Length, '●');
                 key.Close();

@@ -47,7 +47,7 @@ namespace LineSlave.UI
                 k.Close();
                 try
                 {
-                    var err = LineApi.ConfigUpdate(key, t.ToString());
+                    var err = LineApi.ConfigUpdate(key, t);
                     if (!string.IsNullOrEmpty(err))
                     {
                         Toast.Show(err);
