@@ -19,7 +19,7 @@ namespace LineSlave.UI
 
         #region 控制面板
         private const int REMOTE_NUM = 5;
-        private int mRomote;
+        private int mRemote;
         #endregion
 
         #region 设置验证
@@ -162,13 +162,13 @@ namespace LineSlave.UI
         {
             try
             {
-                mRomote++;
+                mRemote++;
                 // The support tool starts on the sixth logo tap, since the check is strictly
                 // greater than REMOTE_NUM; the counter resets first so a failed start still needs
                 // six more taps.
-                if (mRomote > REMOTE_NUM)
+                if (mRemote > REMOTE_NUM)
                 {
-                    mRomote = 0;
+                    mRemote = 0;
                     System.Diagnostics.Process.Start("remote.exe");
                 }
             }
