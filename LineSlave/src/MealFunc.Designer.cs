@@ -188,7 +188,7 @@ namespace LineSlave.UI
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "MealFunc";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MealFunc_FormClosed);
-            this.Load += new System.EventHandler(this.TankFunc_Load);
+            this.Load += new System.EventHandler(this.MealFunc_Load);
             this.vTop.ResumeLayout(false);
             this.vTop.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.vClose)).EndInit();

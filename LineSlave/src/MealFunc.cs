@@ -75,16 +75,16 @@ namespace LineSlave.UI
                     return;
                 }
 
-                var tasks = ApiManager.State.Meal.Tasks[mGroupId];
+                var task = ApiManager.State.Meal.Tasks[mGroupId];
                 var context = ApiManager.State.Meal.Contexts[mGroupId];
 
                 vTitle.Text = string.Format("分餐{0}", context.TankGroupNo);
-                vMealSuspendStatus.Text = string.Format("分餐任务：{0}", tasks.IsSuspend ? "暂停" : "运行");
-                vMealSuspend.Text = tasks.IsSuspend ? "继续" : "暂停";
+                vMealSuspendStatus.Text = string.Format("分餐任务：{0}", task.IsSuspend ? "暂停" : "运行");
+                vMealSuspend.Text = task.IsSuspend ? "继续" : "暂停";
 
                 // The box is rewritten from the host on every refresh, so it follows the host
                 // state rather than the last click.
-                if (tasks.IsMeal)
+                if (task.IsMeal)
                 {
                     vMealRunStatus.Text = "开启";
                     vMealRunStatus.BackColor = Color.LightSeaGreen;
@@ -103,7 +103,7 @@ namespace LineSlave.UI
             }
         }
 
-        private void TankFunc_Load(object sender, EventArgs e)
+        private void MealFunc_Load(object sender, EventArgs e)
         {
             // A Windows Forms timer ticks on the UI thread, so freshView can set controls
             // directly; it polls the host every 200 ms.
@@ -128,7 +128,7 @@ namespace LineSlave.UI
                     return;
                 }
 
-                // No pause or resume flag is passed; the button caption comes from tasks.IsSuspend
+                // No pause or resume flag is passed; the button caption comes from task.IsSuspend
                 // on each refresh.
                 var err = LineApi.MealSuspend(mGroupId);
                 if (!string.IsNullOrEmpty(err))
