@@ -32,7 +32,7 @@ namespace LineSlave.UI
             this.vBack = new System.Windows.Forms.PictureBox();
             this.vTitle = new System.Windows.Forms.Label();
             this.vList = new System.Windows.Forms.DataGridView();
-            this.StartAction = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Plan = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column6 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -87,7 +87,7 @@ namespace LineSlave.UI
             this.vList.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
             this.vList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.vList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.StartAction,
+            this.Plan,
             this.Column1,
             this.Column2,
             this.Column6,
@@ -107,14 +107,14 @@ namespace LineSlave.UI
             this.vList.TabIndex = 10;
             this.vList.SelectionChanged += new System.EventHandler(this.vList_SelectionChanged);
             // 
-            // StartAction
+            // Plan
             // 
-            this.StartAction.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
-            this.StartAction.DataPropertyName = "Plan";
-            this.StartAction.HeaderText = "计划";
-            this.StartAction.Name = "StartAction";
-            this.StartAction.ReadOnly = true;
-            this.StartAction.Width = 77;
+            this.Plan.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.AllCells;
+            this.Plan.DataPropertyName = "Plan";
+            this.Plan.HeaderText = "计划";
+            this.Plan.Name = "Plan";
+            this.Plan.ReadOnly = true;
+            this.Plan.Width = 77;
             // 
             // Column1
             // 
@@ -220,7 +220,7 @@ namespace LineSlave.UI
         private System.Windows.Forms.Label vTitle;
         private System.Windows.Forms.DataGridView vList;
         private System.Windows.Forms.Panel vTop;
-        private System.Windows.Forms.DataGridViewTextBoxColumn StartAction;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Plan;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column2;
         private System.Windows.Forms.DataGridViewTextBoxColumn Column6;
