@@ -109,7 +109,7 @@ namespace LineSlave.UI
             // directly; it polls the host every 200 ms.
             mTimer = new System.Windows.Forms.Timer();
             mTimer.Interval = 200;
-            mTimer.Tick += MTimer_Tick; ;
+            mTimer.Tick += MTimer_Tick;
 
             mTimer.Start();
         }

@@ -41,7 +41,7 @@ namespace LineSlave.UI
         private void MealRun_Load(object sender, EventArgs e)
         {
             mTimer = new Timer();
-            mTimer.Tick += MTimer_Tick; ;
+            mTimer.Tick += MTimer_Tick;
             mTimer.Interval = 500;
             mTimer.Start();
             // The timer is stopped on dispose so no tick touches disposed panels.
