@@ -79,8 +79,7 @@ namespace LineSlave.UI
                     // a rebuild.
                     if (!mHasInit)
                     {
-                        MealCard card = new MealCard();
-                        vTop.Controls.Add(card);
+                        vTop.Controls.Add(new MealCard());
                     }
                     (vTop.Controls[i] as MealCard).UpdateView(mTankGroup[i].Id);
                 }
@@ -98,8 +97,7 @@ namespace LineSlave.UI
                 {
                     if (!mHasInit)
                     {
-                        TowerCard card = new TowerCard();
-                        vTop.Controls.Add(card);
+                        vTop.Controls.Add(new TowerCard());
                     }
                     (vTop.Controls[i + mTankList.Count + mTankGroup.Count] as TowerCard).UpdateView(mTowerList[i]);
                 }
