@@ -49,14 +49,14 @@ namespace LineSlave.UI
             vFeed.DataSource = null;
             vFeed.DataSource = list;
 
-            var vSeries = vChart.Series[0];
+            var series = vChart.Series[0];
 
             // Points are cleared before refilling so a reload redraws the curve rather than
             // appending a second one.
-            vSeries.Points.Clear();
+            series.Points.Clear();
             foreach (var item in list)
             {
-                vSeries.Points.AddXY(item.Day, item.Weight);
+                series.Points.AddXY(item.Day, item.Weight);
             }
         }
 

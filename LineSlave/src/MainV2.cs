@@ -154,8 +154,8 @@ namespace LineSlave.UI
 
         private void vErrorFlag_Click(object sender, EventArgs e)
         {
-            using Tip ctr = new Tip();
-            ctr.ShowDialog();
+            using Tip tip = new Tip();
+            tip.ShowDialog();
         }
 
         private void vLogo_Click(object sender, EventArgs e)

@@ -115,14 +115,14 @@ namespace LineSlave.UI
             // Exit runs after the dialog's own loop has ended: under Mono, Exit from inside that loop ends only it and
             // leaves Application.Run waiting.
             bool exit = false;
-            using Choose s = new Choose();
-            s.SetMessage("关闭系统？");
-            s.OK += () =>
+            using Choose choose = new Choose();
+            choose.SetMessage("关闭系统？");
+            choose.OK += () =>
             {
                 exit = true;
-                s.Close();
+                choose.Close();
             };
-            s.ShowDialog(); 
+            choose.ShowDialog(); 
             if (exit)
             {
                 try
