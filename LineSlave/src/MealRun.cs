@@ -41,7 +41,7 @@ namespace LineSlave.UI
         private void MealRun_Load(object sender, EventArgs e)
         {
             mTimer = new Timer();
-            mTimer.Tick += MTimer_Tick; ;
+            mTimer.Tick += MTimer_Tick;
             mTimer.Interval = 500;
             mTimer.Start();
             // The timer is stopped on dispose so no tick touches disposed panels.
@@ -79,8 +79,7 @@ namespace LineSlave.UI
                     // a rebuild.
                     if (!mHasInit)
                     {
-                        MealCard card = new MealCard();
-                        vTop.Controls.Add(card);
+                        vTop.Controls.Add(new MealCard());
                     }
                     (vTop.Controls[i] as MealCard).UpdateView(mTankGroup[i].Id);
                 }
@@ -98,8 +97,7 @@ namespace LineSlave.UI
                 {
                     if (!mHasInit)
                     {
-                        TowerCard card = new TowerCard();
-                        vTop.Controls.Add(card);
+                        vTop.Controls.Add(new TowerCard());
                     }
                     (vTop.Controls[i + mTankList.Count + mTankGroup.Count] as TowerCard).UpdateView(mTowerList[i]);
                 }

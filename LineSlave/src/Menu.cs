@@ -65,7 +65,7 @@ namespace LineSlave.UI
 
         }
 
-        private void vSettting_Click(object sender, EventArgs e)
+        private void vSetting_Click(object sender, EventArgs e)
         {
             // ShowDialog blocks until the dialog closes. open turns true only when Ok fires, so
             // closing the dialog any other way leaves the page unchanged.
@@ -86,7 +86,7 @@ namespace LineSlave.UI
 
         public void SetSetting(bool visible)
         {
-            this.vSettting.Visible = visible;
+            this.vSetting.Visible = visible;
         }
 
         public void CloseExit()
@@ -115,14 +115,14 @@ namespace LineSlave.UI
             // Exit runs after the dialog's own loop has ended: under Mono, Exit from inside that loop ends only it and
             // leaves Application.Run waiting.
             bool exit = false;
-            using Choose s = new Choose();
-            s.SetMessage("关闭系统？");
-            s.OK += () =>
+            using Choose choose = new Choose();
+            choose.SetMessage("关闭系统？");
+            choose.OK += () =>
             {
                 exit = true;
-                s.Close();
+                choose.Close();
             };
-            s.ShowDialog(); 
+            choose.ShowDialog(); 
             if (exit)
             {
                 try
